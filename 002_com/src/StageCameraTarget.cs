@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class StageCameraTarget : MonoBehaviour
+{
+	[SerializeField]
+	private List<Enemy> enemys;
+	[SerializeField]
+	public int order;
+
+	private Stage stage;
+
+	public void SetStage(Stage stage)
+	{
+	}
+
+	public void RemoveEnemy(Enemy e)
+	{
+	}
+
+	/// <summary>
+	/// Always false as written, so this target never reports itself cleared.
+	/// </summary>
+	public bool CheckClear()
+	{
+		bool result = default(bool);
+		return result;
+	}
+
+	public void OnTriggerEnter(Collider other)
+	{
+	}
+
+	public void Hide()
+	{
+	}
+}

@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+
+public class Table_ActInfo
+{
+	public int no;
+	/// <summary>
+	/// Nothing here creates this list, so it stays null until assigned.
+	/// </summary>
+	public List<int> stageNo;
+}
+
+public class Table_CharacterInfo
+{
+	public int no;
+	public string name;
+	public int grade;
+	public int ropeNo;
+	public int isStageReward;
+	public int unlockStageNo;
+	public PriceType priceType;
+	public int price;
+	public int sortOrder;
+}
+
+public class Table_RopeInfo
+{
+	public int no;
+	public string name;
+	public int grade;
+	public int isStageReward;
+	public int unlockStageNo;
+	public PriceType priceType;
+	public int price;
+	public int sortOrder;
+}
+
+public class Table_StageItemInfo
+{
+	public int itemNo;
+	public string name;
+	public string uiImage;
+	public string desc;
+	/// <summary>
+	/// Unlike the other tables, this is a plain int, not PriceType, so comparing it with PriceType
+	/// needs a cast.
+	/// </summary>
+	public int priceType;
+	public int price;
+}
+
+public class Table_StageRewardInfo
+{
+	public int no;
+	public int stageProgressCount;
+	public ItemType itemType;
+	public int itemNo;
+}
+
+public class Table_StuffInvenInfo
+{
+	public int no;
+	public string name;
+	public int actNo;
+	/// <summary>
+	/// items and stageNo start null, because this class creates neither list.
+	/// </summary>
+	public List<int> items;
+	public List<int> stageNo;
+	public int rewardGold;
+}

@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using LionKit;
+using UnityEngine;
+
+/// <summary>
+/// Star-rating popup; any rating completes it.
+/// </summary>
+public class UIPopup_Rate : UIPopup
+{
+	public void Open()
+	{
+	}
+
+	/// <summary>
+	/// Stars at index below rate stay shown; for example rate 3 with 5 stars shows the first three.
+	/// </summary>
+	public void OnRate(int rate)
+	{
+		this.rateCount = rate;
+		int num = 0;
+		foreach (GameObject gameObject in this.rates)
+		{
+			gameObject.SetActive(true);
+			if (num >= rate)
+			{
+				gameObject.SetActive(false);
+			}
+			num++;
+		}
+
+		this.OnRateComplete();
+		// The reward is granted every time this runs; only SetAlreadyRated records that it has
+		// happened.
+		GSingleton<PlayerData>.Instance.GetGameReward(2000L, new Currency[]
+		{
+			Currency.GoldCard
+		});
+		GSingleton<PlayerData>.Instance.SetAlreadyRated();
+	}
+
+	public void OnRateComplete()
+	{
+		this.btn_Rate.SetActive(false);
+		this.btn_Rate_Dis.SetActive(true);
+		this.rate.SetActive(false);
+		this.thanks.SetActive(true);
+	}
+
+	public override void ClosePopup()
+	{
+		global::UIManager.Instance.ClosePopup();
+	}
+
+	[SerializeField]
+	private List<GameObject> rates;
+
+	[SerializeField]
+	private GameObject btn_Rate;
+
+	[SerializeField]
+	private GameObject btn_Rate_Dis;
+
+	[SerializeField]
+	private GameObject rate;
+
+	[SerializeField]
+	private GameObject thanks;
+
+	private int rateCount;
+}
