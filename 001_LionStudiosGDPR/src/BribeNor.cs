@@ -297,7 +297,7 @@ namespace LionStudios.GDPR
             GetComponentInChildren<GDPRView>(true).UpdateFormatting();
 
             // Screen 2
-            GetComponentInChildren<StwoControl>(true).UpdateFormatting();
+            GetComponentInChildren<GDPRScreenTwoControl>(true).UpdateFormatting();
 
             // Banner
             GameObject fixItBanner = GetComponentInChildren<DeclarationView>(true).gameObject;

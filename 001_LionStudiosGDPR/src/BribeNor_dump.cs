@@ -24,27 +24,50 @@ namespace LionStudios.GDPR
 		[SerializeField]
 		public GameObject off;
 		private bool _Initialized;
+		private bool _State;
 
 		// Events
 		private event Func<bool> _GetState;
 		private event Action<bool> _SetState;
 
-		public void RefreshView() { }
+		public bool isOn
+		{
+			get
+			{
+				Init();
+				return _GetState();
+			}
+			set
+			{
+				Init();
+				_SetState(value);
+				UpdateView(value);
+			}
+		}
 
-		private void OnEnable() { }
+		private void Init()
+		{
+			if (_Initialized) return;
+			_Initialized = true;
+			_GetState += () => _State;
+			_SetState += state => _State = state;
+		}
 
-		private void UpdateView(bool state) { }
+		public void RefreshView() { UpdateView(isOn); }
+
+		private void OnEnable() { RefreshView(); }
+
+		private void UpdateView(bool state)
+		{
+			on.SetActive(state);
+			off.SetActive(!state);
+		}
 
 		/// <summary>
 		/// Unity's EventSystem calls this only when a press and its release land on this object, so
 		/// the scene needs an EventSystem and a raycaster that reaches this object.
 		/// </summary>
-		public void OnPointerClick(PointerEventData eventData) { }
-	}
-
-	public interface IDefaultDataContainer
-	{
-		IPersistentData GetData();
+		public void OnPointerClick(PointerEventData eventData) { isOn = !isOn; }
 	}
 
 	public interface IPersistentData

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LionStudios.Localization;
 using UnityEngine;
 
 namespace LionStudios.GDPR
@@ -13,6 +14,11 @@ namespace LionStudios.GDPR
 
         public void ParseStrings()
         {
+            Strings.ParseStringsFile(availableLanguages);
+            foreach (var text in GetComponentsInChildren<LocalizeText>(true))
+            {
+                text.Localize();
+            }
         }
     }
 }

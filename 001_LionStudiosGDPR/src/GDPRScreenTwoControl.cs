@@ -26,6 +26,17 @@ namespace LionStudios.GDPR
         }
 
         /// <summary>
+        /// Styles the layout in use from GDPRSettings, as screen 1 is styled.
+        /// </summary>
+        public void UpdateFormatting()
+        {
+            foreach (var view in GetComponentsInChildren<GDPRView>())
+            {
+                view.UpdateFormatting();
+            }
+        }
+
+        /// <summary>
         /// Enforce horizontal UI on GDPR screen. This prevents Title text from going below the
         /// close system button (X).
         /// </summary>

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace LionStudios.Localization
 {
@@ -13,10 +14,13 @@ namespace LionStudios.Localization
 
         private void Start()
         {
+            if (!_Localized) Localize();
         }
 
         public void Localize()
         {
+            GetComponent<Text>().text = Strings.Get(keyword);
+            _Localized = true;
         }
     }
 }

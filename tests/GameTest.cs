@@ -1,0 +1,57 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using LionStudios.GDPR;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Each test starts a fresh player on a portrait phone in English, with its own PlayerPrefs file.
+    /// </summary>
+    public abstract class GameTest : IDisposable
+    {
+        protected GameTest()
+        {
+            PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
+            Screen.SetResolution(1080, 1920, true);
+            CultureInfo.CurrentUICulture = new CultureInfo("en-US");
+            Application.platform = RuntimePlatform.Android;
+            Restart();
+        }
+
+        /// <summary>
+        /// Restarts the player as a new process would: the scene emptied, the assets unloaded and
+        /// the scripts' static fields back to their first values. PlayerPrefs keeps its file.
+        /// </summary>
+        protected static void Restart()
+        {
+            Engine.Reset();
+            Type[] types = typeof(BribeNor).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToArray();
+            foreach (Type type in types.Concat(types.SelectMany(Bases)).Distinct())
+            {
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly)
+                        f.SetValue(null, null);
+                type.TypeInitializer?.Invoke(null, null);
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Type> Bases(Type t)
+        {
+            for (Type b = t.BaseType; b != null && b.IsGenericType; b = b.BaseType)
+                yield return b;
+        }
+
+        public void Dispose()
+        {
+            Engine.Reset();
+            File.Delete(PlayerPrefs.FilePath);
+        }
+    }
+}
