@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using LionStudios.GDPR;
 using UnityEngine;
 
@@ -13,6 +14,7 @@ namespace Example
         public static void Main(string[] args)
         {
             GdprScene gdpr = GdprScene.Build();
+            GameScene.Build();
             BribeNor.Initialize(UserStatus.NotCollected);
             BribeNor.GetGDPR();
             gdpr.Dialog.Localize();
@@ -26,6 +28,15 @@ namespace Example
             Console.WriteLine("Welcome: " + gdpr.Welcome.text);
             Console.WriteLine("Body: " + gdpr.Body.text);
             Console.WriteLine("Consent: ads " + BribeNor.AdConsentGranted + ", analytics " + BribeNor.AnalyticsConsentGranted);
+
+            TableManager tables = TableManager.Instance;
+            Console.WriteLine("Characters: " + string.Join(", ", tables.characterList.Values.Select(c => c.no + " " + c.name)));
+            Console.WriteLine("Ropes: " + string.Join(", ", tables.ropeList.Values.Select(r => r.no + " " + r.name)));
+            Console.WriteLine("Acts: " + tables.actList.Count + ", stage rewards: " + tables.stageRewardList.Count
+                + ", stuff: " + tables.stuffInvenList.Count + ", stage items: " + tables.stageItemList.Count);
+            UserDataManager user = UserDataManager.Instance;
+            Console.WriteLine("Player: stage " + user.PlayStage + ", loop " + user.StageLoop + ", gold " + user.Gold
+                + ", character " + user.GetSelectCharacterNo + ", sound " + user.GetSoundState());
         }
     }
 }

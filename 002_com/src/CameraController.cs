@@ -192,13 +192,15 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
 
                 yield return endFrame;
 
-                // Advances by the fraction of setting.time that elapsed, so the blend takes
-                // setting.time seconds: 0.5 s at 60 fps is about 30 frames.
-                temp += Time.deltaTime / setting.time;
+                // The last pass has drawn the target itself.
                 if(temp >= 1.0f)
                 {
                     break;
                 }
+
+                // Advances by the fraction of setting.time that elapsed, so the blend takes
+                // setting.time seconds: 0.5 s at 60 fps is about 30 frames.
+                temp = Mathf.Min(temp + Time.deltaTime / setting.time, 1.0f);
             }
         }
         else
@@ -214,6 +216,7 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
             yield return endFrame;
         }
 
+        this.current = setting;
         if (finish != null)
         {
             finish();

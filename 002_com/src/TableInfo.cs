@@ -46,6 +46,7 @@ public class Table_StageItemInfo
 	/// </summary>
 	public int priceType;
 	public int price;
+	public int stage_no;
 }
 
 public class Table_StageRewardInfo
@@ -67,4 +68,8 @@ public class Table_StuffInvenInfo
 	public List<int> items;
 	public List<int> stageNo;
 	public int rewardGold;
+	public int max_level;
+	public int price;
+	public int group_no;
+	public int material_count;
 }

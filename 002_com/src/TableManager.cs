@@ -24,13 +24,16 @@ public class TableManager : Singleton<TableManager>
     {
         LoadFinish = finish;
 
-        // Only the character and rope tables are queued. The stage reward, stuff inventory and
-        // stage item loaders each count toward loadCount, so adding one to a load means adding it
-        // to this list as well.
+        // Every loader counts toward loadCount, so adding one to a load means adding it to this
+        // list as well.
         loadList = new List<System.Action>
         {
             LoadCharacterInfo,
             LoadRopeInfo,
+            LoadStageRewardInfo,
+            LoadActInfo,
+            LoadStuffInvenList,
+            LoadStageItemInfo,
         };
 
         // This is reset before any request starts, because a callback that fires synchronously
@@ -97,7 +100,7 @@ public class TableManager : Singleton<TableManager>
 
         for (int i = 0; i < stageRewardList.Count; ++i)
         {
-            int stageNo = stageRewardList[i].stage_no;
+            int stageNo = stageRewardList[i].stageProgressCount;
 
             if (startStageNo <= stageNo && stageNo < endStageNo)
             {
@@ -109,6 +112,11 @@ public class TableManager : Singleton<TableManager>
         }
 
         return list;
+    }
+
+    private void LoadActInfo()
+    {
+        LobbyDataManager.Instance.GetMValue("_SheetName_Act", null, OnLoadActInfo);
     }
 
     private void LoadStuffInvenList()
@@ -156,7 +164,7 @@ public class TableManager : Singleton<TableManager>
         }
 
         if (actInfo != null)
-            actNo = actInfo.act_no;
+            actNo = actInfo.no;
 
         return actNo;
     }
@@ -248,6 +256,32 @@ public class TableManager : Singleton<TableManager>
         {
             if(LoadFinish != null)
                 LoadFinish();
+        }
+    }
+
+    private void OnLoadActInfo(List<Dictionary<string, object>> data)
+    {
+        if (actList == null || actList.Count <= 0)
+        {
+            int count = data.Count;
+            if (count > 0)
+                actList = new Dictionary<int, Table_ActInfo>();
+
+            for (int i = 0; i < count; i++)
+            {
+                Table_ActInfo info = JsonUtility.FromJson<Table_ActInfo>(LobbyDataManager.Instance.pParsing.Make_JsonFormat(data[i]));
+                actList.Add(info.no, info);
+            }
+        }
+
+        ++loadCount;
+
+        if (loadCount == loadList.Count)
+        {
+            if (LoadFinish != null)
+                LoadFinish();
+
+            loadCount = 0;
         }
     }
 

@@ -17,14 +17,14 @@ public partial class UserDataManager : MonoBehaviourSingleton<UserDataManager>
     /// <summary>
     /// These accessors read userData directly, so Load must have run first or they throw.
     /// </summary>
-    public int PlayStage { get { return userData.stageNo; } }
+    public int PlayStage { get { return userData.playStage; } }
     public int StageLoop { get { return userData.stageLoop; } }
     public int Gold { get { return userData.gold; } }
     public int Key { get { return userData.key; } }
 
 
-    public int GetSelectCharacterNo { get { return userData.selectCharacter; } }
-    public int GetSelectWebNo { get { return userData.selectWeb; } }
+    public int GetSelectCharacterNo { get { return userData.selectCharacterNo; } }
+    public int GetSelectWebNo { get { return userData.selectWebNo; } }
 
 
     public int GetStageRewardIndex { get { return userData.stageRewardIndex; } }
@@ -43,6 +43,7 @@ public partial class UserDataManager : MonoBehaviourSingleton<UserDataManager>
         if (userData == null)
         {
             userData = new UserData();
+            userData.SetBase();
             userData.Save(key);
         }
         else
@@ -55,10 +56,12 @@ public partial class UserDataManager : MonoBehaviourSingleton<UserDataManager>
             if (userData.GetRopeLevel("610012") > 17)
                 userData.SetRopeLevel("610012", 17);
 
-            // Stage-derived counters are recomputed from the loaded stageNo, the same as SaveStage
+            // Stage-derived counters are recomputed from the loaded playStage, the same as SaveStage
             // does after a change.
             userData.SetStageCount();
         }
+
+        userEtcInfo = PlayerPrefsUtil.GetObject<UserEtcInfo>(FirebaseManager.Instance.UUID) ?? new UserEtcInfo();
     }
 
     public void Save()
@@ -73,7 +76,7 @@ public partial class UserDataManager : MonoBehaviourSingleton<UserDataManager>
 
     public void SaveStage(int stageNo)
     {
-        userData.stageNo = stageNo;
+        userData.playStage = stageNo;
         userData.SetStageCount();
         Save();
     }
@@ -141,7 +144,7 @@ public partial class UserDataManager : MonoBehaviourSingleton<UserDataManager>
     /// </summary>
     public void SelectCharacter(int no)
     {
-        userData.selectCharacter = no;
+        userData.selectCharacterNo = no;
         Save();
     }
 
@@ -182,7 +185,7 @@ public partial class UserDataManager : MonoBehaviourSingleton<UserDataManager>
     /// </summary>
     public void SelectWeb(int no)
     {
-        userData.selectWeb = no;
+        userData.selectWebNo = no;
         Save();
     }
 
@@ -290,7 +293,7 @@ public partial class UserDataManager : MonoBehaviourSingleton<UserDataManager>
             userData.stuffList.Sort(
                 delegate (UserStuffInfo a, UserStuffInfo b)
                 {
-                    return a.no.CompareTo(b.no);
+                    return a.stuffNo.CompareTo(b.stuffNo);
                 });
         }
 
@@ -311,9 +314,9 @@ public partial class UserDataManager : MonoBehaviourSingleton<UserDataManager>
     {
         if (IsAccuireStuffAct(no) == false)
         {
-            userData.stuffActList.Add(no);
+            userData.accuireStuffActList.Add(no);
 
-            userData.stuffActList.Sort(
+            userData.accuireStuffActList.Sort(
                 delegate (int a, int b)
                 {
                     return a.CompareTo(b);
@@ -392,9 +395,9 @@ public partial class UserDataManager : MonoBehaviourSingleton<UserDataManager>
         {
             // This expects every owned stuff to exist in the inventory table. A missing entry
             // returns null and throws on the next line.
-            Table_StuffInvenInfo inStuffInfo = TableManager.Instance.GetStuffInvenInfo(info.no);
+            Table_StuffInvenInfo inStuffInfo = TableManager.Instance.GetStuffInvenInfo(info.stuffNo);
 
-            if (info.count < inStuffInfo.max_level)
+            if (info.state < inStuffInfo.max_level)
             {
                 if (GameManager.Instance.GetGold() >= inStuffInfo.price)
                     return true;

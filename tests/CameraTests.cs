@@ -1,0 +1,92 @@
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class CameraTests : GameTest
+    {
+        private readonly GameScene scene;
+
+        public CameraTests()
+        {
+            scene = GameScene.Build();
+        }
+
+        private float Fov => scene.Camera.fieldOfView;
+
+        [Fact]
+        public void C1_ChangeCameraBlendsFovAndPositionToTheSetting()
+        {
+            var target = new GameObject("Player");
+            target.transform.position = new Vector3(0, 1, 5);
+            scene.CameraRig.ReadyPlay(new Vector3(0, 3, -6), new Vector3(29.3f, 0, 0));
+            Assert.Equal(30f, scene.CameraRig.transform.eulerAngles.x, 3);
+            scene.CameraRig.SetTarget(target);
+            scene.CameraRig.ChangeCamera(CameraState.Lobby);
+            Assert.Equal(60f, Fov);
+            Engine.Frame();
+
+            scene.CameraRig.ChangeCamera(CameraState.Play);
+            Engine.Run(0.25f);
+            Assert.InRange(Fov, 41f, 59f);
+            Engine.Run(0.3f);
+            Assert.Equal(40f, Fov);
+            Assert.Equal(target.transform.position, scene.CameraRig.transform.localPosition);
+        }
+
+        [Fact]
+        public void C1_IntroToPlayKeepsTheIntroView_OtherwiseIntroTakesPlay()
+        {
+            scene.CameraRig.SetTarget(new GameObject("Player"));
+            scene.CameraRig.ChangeCamera(CameraState.Intro);
+            Engine.Frame();
+            scene.CameraRig.ChangeCamera(CameraState.Play);
+            Engine.Run(0.6f);
+            scene.CameraRig.ChangeCamera(CameraState.Intro);
+            Engine.Run(0.6f);
+            Assert.Equal(50f, Fov);
+
+            scene.CameraRig.ChangeCamera(CameraState.Lobby);
+            Engine.Run(0.6f);
+            scene.CameraRig.ChangeCamera(CameraState.Play);
+            Engine.Run(0.6f);
+            scene.CameraRig.ChangeCamera(CameraState.Intro);
+            Engine.Run(0.6f);
+            Assert.Equal(40f, Fov);
+        }
+
+        [Fact]
+        public void C1_AnImmediateChangeStopsTheRunningBlend()
+        {
+            scene.CameraRig.SetTarget(new GameObject("Player"));
+            scene.CameraRig.ChangeCamera(CameraState.Lobby);
+            Engine.Frame();
+            scene.CameraRig.ChangeCamera(CameraState.Play);
+            Engine.Run(0.25f);
+            scene.CameraRig.ChangeCamera(CameraState.Clear, true);
+            for (int i = 0; i < 40; i++)
+            {
+                Engine.Frame();
+                Assert.InRange(Fov, 55f, 60f);
+            }
+            Assert.Equal(55f, Fov);
+        }
+
+        [Fact]
+        public void C1_ShakeMovesTheCameraThenPutsItBack()
+        {
+            Vector3 start = new Vector3(1, 2, 3);
+            scene.CameraRig.transform.localPosition = start;
+            scene.CameraRig.Shake(1);
+            bool moved = false;
+            for (int i = 0; i < 40; i++)
+            {
+                Engine.Frame();
+                moved |= scene.CameraRig.transform.localPosition != start;
+            }
+            Assert.True(moved);
+            Assert.Equal(start, scene.CameraRig.transform.localPosition);
+        }
+    }
+}
