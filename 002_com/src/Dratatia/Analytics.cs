@@ -5,6 +5,7 @@ using com.adjust.sdk.purchase;
 using Facebook.Unity;
 using LionStudios;
 using LionStudios.Analytics;
+using LionStudios.GDPR;
 using UnityEngine;
 
 namespace Dratatia
@@ -24,6 +25,14 @@ namespace Dratatia
 
         #region FB
         
+        private void OnEnable() { LionGameEvent.OnLogEvent += OnGameEvent; }
+        private void OnDisable() { LionGameEvent.OnLogEvent -= OnGameEvent; }
+
+        private void OnGameEvent(LionGameEvent gameEvent) {
+            if (FB.IsInitialized) OnFBEventLogged(gameEvent); else (_EventQueueFB = _EventQueueFB ?? new Queue<LionGameEvent>()).Enqueue(gameEvent);
+            OnAdjustEventLogged(gameEvent);
+        }
+
         public void InitializePrev() {
             initFB = false;
             InitFB();
@@ -176,7 +185,7 @@ namespace Dratatia
             AdjustPurchase.SetProductionMode(!isSandBox);
             if (isSandBox)
             {
-                AdjustPurchase.SetLogLevel(ADJPPInfoLogLevel.Verbose);
+                AdjustPurchase.SetLogLevel(ADJPLogLevel.Verbose);
             }
 
             LionStudios.Analytics.AdjustPlayPrefs.gaidCalled = true;

@@ -196,7 +196,7 @@ namespace UnityInApp
             {
                 switch (verificationState)
                 {
-                    case ADJPVerificationState.ADJPVerificationStateVerified:
+                    case ADJPVerificationState.ADJPVerificationStatePassed:
                         Debug.Log($"ValidateAndTrackPurchase: AdjustPurchase Verified [ID: {purchaseEventArgs.purchasedProduct.definition.id}]");
                         this.ProcessReceipt(purchaseEventArgs, null, resultCallback);
                         break;
