@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using LionStudios.GDPR;
 using UnityEngine;
+using UnityInApp;
 
 namespace Example
 {
@@ -37,6 +38,8 @@ namespace Example
             UserDataManager user = UserDataManager.Instance;
             Console.WriteLine("Player: stage " + user.PlayStage + ", loop " + user.StageLoop + ", gold " + user.Gold
                 + ", character " + user.GetSelectCharacterNo + ", sound " + user.GetSoundState());
+            Console.WriteLine("Remove ads costs " + InAppManager.Instance.GetPriceInfo(InAppManager.kProductID_RemoveAds));
+            InAppManager.Instance.BuyRemoveAds((code, result) => Console.WriteLine("Buying remove ads: " + result));
         }
     }
 }

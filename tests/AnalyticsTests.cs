@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
-using System.Reflection.Emit;
 using com.adjust.sdk;
 using com.adjust.sdk.purchase;
 using Dratatia;
@@ -15,30 +13,10 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The SDK stand-ins start afresh with each test, as in a new install of the game.
+    /// Builds and starts the SDKs' components as a scene holds them.
     /// </summary>
     public abstract class SdkTest : GameTest
     {
-        protected SdkTest()
-        {
-            // GameTest's Restart empties the scripts' statics, and re-running type initializers
-            // through reflection does nothing on this runtime: run them again here, as a new
-            // process would, and those of the SDK stand-ins after emptying theirs.
-            string[] sdks = { "Facebook", "com.adjust", "UnityEngine.Purchasing", "Lion", "MaxSdk" };
-            Type[] stands = typeof(FB).Assembly.GetTypes().Where(t => sdks.Any((t.Namespace ?? t.Name).StartsWith)).Append(typeof(GUI)).ToArray();
-            foreach (Type t in stands)
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsLiteral && !f.IsInitOnly)
-                        f.SetValue(null, null);
-            foreach (Type t in stands.Concat(typeof(Analytics).Assembly.GetTypes()).Where(t => t.TypeInitializer != null && !t.ContainsGenericParameters))
-            {
-                var init = new DynamicMethod("init", null, Type.EmptyTypes, t.Module, true);
-                init.GetILGenerator().Emit(OpCodes.Call, t.TypeInitializer);
-                init.GetILGenerator().Emit(OpCodes.Ret);
-                init.Invoke(null, null);
-            }
-        }
-
         protected static T Build<T>() where T : Component
         {
             T component = Scene.Add<T>(Scene.Root("Managers"), typeof(T).Name);

@@ -23,6 +23,8 @@ namespace Tests
             Assert.Equal(5, TableManager.Instance.characterList.Count);
             Assert.Equal(1, user.PlayStage);
             Assert.True(user.IsCharacter(0));
+            Assert.True(UnityInApp.InAppManager.Instance.IsInitialized());
+            Assert.NotNull(com.adjust.sdk.Adjust.Started);
             GameManager.Instance.GameStop();
             Assert.Equal(0f, Time.timeScale);
             GameManager.Instance.GameRestart();

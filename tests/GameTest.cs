@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Reflection.Emit;
 using LionStudios.GDPR;
 using UnityEngine;
 using Xunit;
@@ -27,18 +28,27 @@ namespace Tests
 
         /// <summary>
         /// Restarts the player as a new process would: the scene emptied, the assets unloaded and
-        /// the scripts' static fields back to their first values. PlayerPrefs keeps its file.
+        /// the static fields of the scripts and of the SDK stand-ins back to their first values.
+        /// PlayerPrefs keeps its file, and the servers' stand-ins keep what they hold.
         /// </summary>
         protected static void Restart()
         {
             Engine.Reset();
-            Type[] types = typeof(BribeNor).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToArray();
-            foreach (Type type in types.Concat(types.SelectMany(Bases)).Distinct())
+            string[] sdks = { "Facebook", "com.adjust", "UnityEngine.Purchasing", "Lion", "MaxSdk" };
+            Type[] stands = typeof(Engine).Assembly.GetTypes().Where(t => sdks.Any((t.Namespace ?? t.Name).StartsWith)).Append(typeof(GUI)).ToArray();
+            Type[] game = typeof(BribeNor).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToArray();
+            foreach (Type type in stands.Concat(game).Concat(game.SelectMany(Bases)).Distinct())
             {
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsLiteral && !f.IsInitOnly)
                         f.SetValue(null, null);
-                type.TypeInitializer?.Invoke(null, null);
+                if (type.TypeInitializer == null)
+                    continue;
+                // Invoking a type initializer through reflection does nothing here: call it from IL.
+                var init = new DynamicMethod("init", null, Type.EmptyTypes, type.Module, true);
+                init.GetILGenerator().Emit(OpCodes.Call, type.TypeInitializer);
+                init.GetILGenerator().Emit(OpCodes.Ret);
+                init.Invoke(null, null);
             }
         }
 

@@ -1,5 +1,8 @@
 using System.Linq;
+using Dratatia;
+using LionStudios.GDPR;
 using UnityEngine;
+using UnityInApp;
 
 /// <summary>
 /// Sets the game going, and answers the checks that the screens and the user data make about
@@ -13,7 +16,7 @@ public class GameManager : MonoBehaviourSingleton<GameManager>
     public const int RopeLevelMax = 17;
 
     /// <summary>
-    /// The game's start: the tables, then the player's data.
+    /// The game's start: the tables, then the player's data, then analytics and purchases.
     /// </summary>
     private void Start()
     {
@@ -23,6 +26,8 @@ public class GameManager : MonoBehaviourSingleton<GameManager>
     private void OnLoadGameTable()
     {
         UserDataManager.Instance.Load();
+        Analytics.Instance.Initialize(BribeNor.AnalyticsConsentGranted, null);
+        InAppManager.Instance.Init();
     }
 
     /// <summary>
