@@ -4,17 +4,19 @@ namespace Example
 {
     /// <summary>
     /// The objects that the game's scene holds: the GameManager that sets the game going, the
-    /// managers, and the camera rig with its views.
+    /// managers, the camera rig with its views, and the screens.
     /// </summary>
     public class GameScene
     {
         public GameManager Game;
+        public UiScene Ui;
         public CameraController CameraRig;
         public Camera Camera;
 
         public static GameScene Build()
         {
             var scene = new GameScene();
+            scene.Ui = UiScene.Build();
             GameObject managers = Scene.Root("Managers");
             scene.Game = managers.AddComponent<GameManager>();
             managers.AddComponent<UserDataManager>();

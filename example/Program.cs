@@ -15,7 +15,7 @@ namespace Example
         public static void Main(string[] args)
         {
             GdprScene gdpr = GdprScene.Build();
-            GameScene.Build();
+            GameScene game = GameScene.Build();
             BribeNor.Initialize(UserStatus.NotCollected);
             BribeNor.GetGDPR();
             gdpr.Dialog.Localize();
@@ -38,6 +38,7 @@ namespace Example
             UserDataManager user = UserDataManager.Instance;
             Console.WriteLine("Player: stage " + user.PlayStage + ", loop " + user.StageLoop + ", gold " + user.Gold
                 + ", character " + user.GetSelectCharacterNo + ", sound " + user.GetSoundState());
+            Console.WriteLine("Screen: " + (game.Ui.StageList.gameObject.activeSelf ? "stage list" : game.Ui.InitLoading.activeSelf ? "loading" : "main"));
             Console.WriteLine("Remove ads costs " + InAppManager.Instance.GetPriceInfo(InAppManager.kProductID_RemoveAds));
             InAppManager.Instance.BuyRemoveAds((code, result) => Console.WriteLine("Buying remove ads: " + result));
         }

@@ -16,7 +16,8 @@ public class GameManager : MonoBehaviourSingleton<GameManager>
     public const int RopeLevelMax = 17;
 
     /// <summary>
-    /// The game's start: the tables, then the player's data, then analytics and purchases.
+    /// The game's start: the tables, then the player's data, then analytics, purchases and the
+    /// screens.
     /// </summary>
     private void Start()
     {
@@ -28,6 +29,7 @@ public class GameManager : MonoBehaviourSingleton<GameManager>
         UserDataManager.Instance.Load();
         Analytics.Instance.Initialize(BribeNor.AnalyticsConsentGranted, null);
         InAppManager.Instance.Init();
+        UIManager.Instance.LoadInit();
     }
 
     /// <summary>

@@ -20,6 +20,18 @@ public class Table_CharacterInfo
 	public PriceType priceType;
 	public int price;
 	public int sortOrder;
+	public string thumbnail;
+	/// <summary>
+	/// The Resources path of the character's model.
+	/// </summary>
+	public string prefab_spline;
+	/// <summary>
+	/// The skin the character first wears; 0 for none.
+	/// </summary>
+	public int default_skin;
+
+	public bool IsBuyGold => priceType == PriceType.Gold;
+	public bool IsBuyAds => priceType == PriceType.Ads;
 }
 
 public class Table_RopeInfo
@@ -32,6 +44,25 @@ public class Table_RopeInfo
 	public PriceType priceType;
 	public int price;
 	public int sortOrder;
+	public string thumbnail;
+	/// <summary>
+	/// The name of the rope's picture in Resources/Image/Rope.
+	/// </summary>
+	public string res_rope;
+	public RopeType Type;
+
+	public bool IsBuyGold => priceType == PriceType.Gold;
+	public bool IsBuyAds => priceType == PriceType.Ads;
+}
+
+public class Table_SkinInfo
+{
+	public int no;
+	public string name;
+	/// <summary>
+	/// The Resources path of the model in this skin.
+	/// </summary>
+	public string prefab_spline;
 }
 
 public class Table_StageItemInfo

@@ -14,6 +14,7 @@ public class TableManager : Singleton<TableManager>
     public Dictionary<int, Table_ActInfo>             actList           = null;
     public Dictionary<int, Table_StuffInvenInfo>      stuffInvenList    = null;
     public Dictionary<int, Table_StageItemInfo>       stageItemList     = null;
+    public Dictionary<int, Table_SkinInfo>            skinList          = null;
 
     private List<System.Action> loadList = null;
     private int loadCount = 0;
@@ -34,6 +35,7 @@ public class TableManager : Singleton<TableManager>
             LoadActInfo,
             LoadStuffInvenList,
             LoadStageItemInfo,
+            LoadSkinInfo,
         };
 
         // This is reset before any request starts, because a callback that fires synchronously
@@ -174,6 +176,37 @@ public class TableManager : Singleton<TableManager>
         LobbyDataManager.Instance.GetMValue("_SheetName_Stage_item", null, OnLoadStageItemInfo);
     }
 
+
+    private void LoadSkinInfo()
+    {
+        LobbyDataManager.Instance.GetMValue("_SheetName_Skin", null, OnLoadSkinInfo);
+    }
+
+    private void OnLoadSkinInfo(List<Dictionary<string, object>> data)
+    {
+        if (skinList == null || skinList.Count <= 0)
+        {
+            int count = data.Count;
+            if (count > 0)
+                skinList = new Dictionary<int, Table_SkinInfo>();
+
+            for (int i = 0; i < count; i++)
+            {
+                Table_SkinInfo info = JsonUtility.FromJson<Table_SkinInfo>(LobbyDataManager.Instance.pParsing.Make_JsonFormat(data[i]));
+                skinList.Add(info.no, info);
+            }
+        }
+
+        ++loadCount;
+
+        if (loadCount == loadList.Count)
+        {
+            if (LoadFinish != null)
+                LoadFinish();
+
+            loadCount = 0;
+        }
+    }
 
     private void OnLoadCharacterInfo(List<Dictionary<string, object>> data)
     {

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -7,6 +8,14 @@ using UnityEngine.UI;
 /// </summary>
 public class UIManager : MonoBehaviourSingleton<UIManager>
 {
+    /// <summary>
+    /// The screens that GetPopup finds, each named after its class.
+    /// </summary>
+    public enum UIType
+    {
+        UI_Info,
+    }
+
     [SerializeField] private Camera camera;
     [SerializeField] private UILobby LobbyUI;
     [SerializeField] private UIPlay PlayUI;
@@ -52,6 +61,7 @@ public class UIManager : MonoBehaviourSingleton<UIManager>
 
     public void LoadInit()
     {
+        PopupManager.LoadInit();
     }
 
     public void InitUI()
@@ -79,5 +89,41 @@ public class UIManager : MonoBehaviourSingleton<UIManager>
 
     public void SetHidePlayUI(bool enable)
     {
+    }
+
+    /// <summary>
+    /// Closes the popup on top of the popup manager's stack.
+    /// </summary>
+    public bool ClosePopup()
+    {
+        return PopupManager.ClosePopup();
+    }
+
+    public UIPopup GetPopup(UIType type)
+    {
+        return GetComponentsInChildren<UIPopup>(true).FirstOrDefault(popup => popup.GetType().Name == type.ToString());
+    }
+
+    /// <summary>
+    /// Shows the screen of type T under this manager.
+    /// </summary>
+    public T Show<T>() where T : UIPopup
+    {
+        T ui = GetComponentInChildren<T>(true);
+        ui.Show();
+        return ui;
+    }
+
+    /// <summary>
+    /// The screen under this manager with the given name.
+    /// </summary>
+    public UIPopup GetUI(string name)
+    {
+        return GetComponentsInChildren<UIPopup>(true).FirstOrDefault(popup => popup.name == name);
+    }
+
+    public void CloseUI(string name)
+    {
+        GetUI(name).Hide();
     }
 }

@@ -5,6 +5,8 @@ public enum UIMessageDefine
 	SelectStuff = 2,
 	EnableDebugUI = 3,
 	DisableDebugUI = 4,
+	RemoveEnemy = 5,
+	GetItem = 6,
 }
 
 /// <summary>
@@ -12,6 +14,10 @@ public enum UIMessageDefine
 /// </summary>
 public class UIMessage
 {
+	/// <summary>
+	/// The object that sent the message, such as the list item that was tapped.
+	/// </summary>
+	public UnityEngine.GameObject sender;
 	public UIMessageDefine messageID;
 	public int param1;
 	public int param2;

@@ -15,13 +15,19 @@ public class UIMessageProcess : Immortal<UIMessageProcess>
 
     public void AddListener(OnMessage func)
     {
+        listenerList.Add(func);
     }
 
     public void RemoveListener(OnMessage func)
     {
+        listenerList.Remove(func);
     }
 
     public void ProcessMessage(UIMessage message)
     {
+        foreach (OnMessage listener in listenerList.ToArray())
+        {
+            listener(message);
+        }
     }
 }

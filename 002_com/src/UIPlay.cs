@@ -142,18 +142,18 @@ public class UIPlay : MonoBehaviour
     }
 
     /// <summary>
-    /// Handles broadcast messages; message.value is read as the enemy or item index.
+    /// Handles broadcast messages; message.param1 is read as the enemy or item index.
     /// </summary>
     private void OnMessage(UIMessage message)
     {
         // Any message id other than these two is ignored.
-        switch (message.id)
+        switch (message.messageID)
         {
-            case (int)UI_MESSAGE_ID.REMOVE_ENEMY:
-                RemoveEnemy(message.value);
+            case UIMessageDefine.RemoveEnemy:
+                RemoveEnemy(message.param1);
                 break;
-            case (int)UI_MESSAGE_ID.GET_ITEM:
-                GetItem(message.value);
+            case UIMessageDefine.GetItem:
+                GetItem(message.param1);
                 break;
         }
     }

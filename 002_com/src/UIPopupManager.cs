@@ -70,13 +70,13 @@ public class UIPopupManager : MonoBehaviour
 	public void LoadInit()
 	{
 		this.PopupBG.SetActive(false);
-		Debug.Log("LoadInit::" + Singleton<GameDataManager>.Instance().isLoadedLocalFile);
+		Debug.Log("LoadInit::" + UserDataManager.Instance.IsLoaded);
 		// New players with no cleared stage are sent to stage selection. Until local data has
 		// loaded, only the init loading screen is shown.
-		if (Singleton<GameDataManager>.Instance().isLoadedLocalFile)
+		if (UserDataManager.Instance.IsLoaded)
 		{
 			bool flag = false;
-			if (Singleton<GameDataManager>.Instance().playerData.lastClearStageNo > 0)
+			if (UserDataManager.Instance.LastClearStageNo > 0)
 			{
 				flag = true;
 			}
@@ -103,7 +103,7 @@ public class UIPopupManager : MonoBehaviour
 		UnityEngine.Debug.Log("hide logo");
 		this.Pop_StageList.gameObject.SetActive(true);
 		this.Pop_StageList.Show();
-		if (Singleton<GameDataManager>.Instance().GetLastClearChapter() == 10)
+		if (Singleton<GameDataManager>.Instance.GetLastClearChapter() == 10)
 		{
 			this.Pop_StageList.Btn_GameClear.gameObject.SetActive(true);
 		}
@@ -111,13 +111,13 @@ public class UIPopupManager : MonoBehaviour
 		{
 			this.Pop_StageList.Btn_GameClear.gameObject.SetActive(false);
 		}
-		if (Singleton<UIHomeManager>.Instance().Stagetype == 0)
+		if (Singleton<UIHomeManager>.Instance.Stagetype == 0)
 		{
-			MonoBehaviourSingleton<UIManager>.Instance().CloseUI("UIBackdrop");
+			MonoBehaviourSingleton<UIManager>.Instance.CloseUI("UIBackdrop");
 		}
 		else
 		{
-			MonoBehaviourSingleton<UIManager>.Instance().GetUI("UIBackdrop").Call("Hide");
+			MonoBehaviourSingleton<UIManager>.Instance.GetUI("UIBackdrop").Call("Hide");
 		}
 	}
 
@@ -149,26 +149,31 @@ public class UIPopupManager : MonoBehaviour
 	public void OpenPopup_StuffNotify(int stuffNo)
 	{
 		this.Pop_StuffNotify.Open(stuffNo);
+		this.OpenPopup(this.Pop_StuffNotify);
 	}
 
 	public void OpenPopup_NewCharacter(int characterNo, Action closeCallback)
 	{
 		this.Pop_NewCharacter.Open(characterNo, closeCallback);
+		this.OpenPopup(this.Pop_NewCharacter);
 	}
 
 	public void OpenPopup_GetCharacter(int characterNo, Action closeCallback = null)
 	{
 		this.Pop_GetCharacter.Open(characterNo, closeCallback);
+		this.OpenPopup(this.Pop_GetCharacter);
 	}
 
 	public void OpenPopup_NewRope(int ropeNo, Action closeCallback)
 	{
 		this.Pop_NewRope.Open(ropeNo, closeCallback);
+		this.OpenPopup(this.Pop_NewRope);
 	}
 
 	public void OpenPopup_GetRope(int ropeNo, Action closeCallback = null)
 	{
 		this.Pop_GetRope.Open(ropeNo, closeCallback);
+		this.OpenPopup(this.Pop_GetRope);
 	}
 
 	/// <summary>
@@ -203,6 +208,7 @@ public class UIPopupManager : MonoBehaviour
         }
         popup.Show();
         this.currentPopup.Add(popup);
+        this.PopupBG.SetActive(true);
         // The transition overlay has to stay above any popup opened while it is showing.
         if (this.Pop_Transition.gameObject.activeSelf)
         {

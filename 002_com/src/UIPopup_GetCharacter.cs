@@ -39,7 +39,7 @@ public class UIPopup_GetCharacter : UIPopup
     {
         this.closeCallback = closeCallback;
         this.Create3dCharacter(characterNo);
-        this.text_Name.text = Singleton<GameDataManager>.Instance().GetCharacterInfo(characterNo).name;
+        this.text_Name.text = TableManager.Instance.GetCharacterInfo(characterNo).name;
     }
 
     /// <summary>
@@ -52,7 +52,7 @@ public class UIPopup_GetCharacter : UIPopup
             UnityEngine.Object.Destroy(this.create3DInstance.gameObject);
             this.create3DInstance = null;
         }
-        GameObject character3dModelObject = Singleton<GameDataManager>.Instance().GetCharacter3dModelObject(no);
+        GameObject character3dModelObject = Singleton<GameDataManager>.Instance.GetCharacter3dModelObject(no);
         this.create3DInstance = character3dModelObject;
         this.create3DInstance.transform.SetParent(this.characterPos.transform);
         this.create3DInstance.transform.localPosition = Vector3.zero;

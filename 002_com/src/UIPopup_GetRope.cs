@@ -47,7 +47,7 @@ public class UIPopup_GetRope : UIPopup
         RenderTextureHelper.Instance.DestroyRenderTexture("Rope3D");
         RenderTexture rt = this.ropePart.Create3DInstance(ropeNo);
         this.SetRopeRenderTexuture(rt);
-        this.text_Name.text = Singleton<GameDataManager>.Instance().GetRopeInfo(ropeNo).name;
+        this.text_Name.text = TableManager.Instance.GetRopeInfo(ropeNo).name;
     }
 
     /// <summary>

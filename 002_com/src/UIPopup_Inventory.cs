@@ -14,6 +14,7 @@ public class UIPopup_Inventory : UIPopup
 {
 	private void Awake()
 	{
+		UIMessageProcess.Instance.AddListener(this.OnMessage);
 	}
 
 	private void Start()
@@ -47,7 +48,7 @@ public class UIPopup_Inventory : UIPopup
 		this.characterList.Clear();
 		// Rows with no matching save entry still get a child object, which stays in the hierarchy
 		// without being initialised or added to characterList.
-		foreach (Table_CharacterInfo table_CharacterInfo in from t in GameDatabase.instance.characterDatabase.items
+		foreach (Table_CharacterInfo table_CharacterInfo in from t in TableManager.Instance.characterList.Values
 		orderby t.no
 		select t)
 		{
@@ -81,7 +82,7 @@ public class UIPopup_Inventory : UIPopup
 			global::UnityEngine.Object.Destroy(ui_ItemInventoryRope.gameObject);
 		}
 
-		foreach (Table_RopeInfo table_RopeInfo in from t in GameDatabase.instance.ropeDatabase.items
+		foreach (Table_RopeInfo table_RopeInfo in from t in TableManager.Instance.ropeList.Values
 		orderby t.no
 		select t)
 		{
@@ -123,7 +124,8 @@ public class UIPopup_Inventory : UIPopup
 	}
 
 	/// <summary>
-	/// Switching tabs resets the selected number to 0 but keeps currentSelectCharacterUI, which
+	/// Switching tabs resets the selected number to 0 and clears the cells' selection (tapping a
+	/// cell, OnSelect, would equip or buy it), but keeps currentSelectCharacterUI, which
 	/// BuyCharacter still reads.
 	/// </summary>
 	public void OnSelectCharacter()
@@ -132,7 +134,7 @@ public class UIPopup_Inventory : UIPopup
 		this.currentSelectCharacterNo = 0;
 		foreach (UI_ItemInventoryCharacter ui_ItemInventoryCharacter in this.characterList)
 		{
-			ui_ItemInventoryCharacter.OnSelect();
+			ui_ItemInventoryCharacter.Select(false);
 		}
 
 		// characterTab and ropeTab are indexed together, so ropeTab needs at least as many entries
@@ -151,7 +153,7 @@ public class UIPopup_Inventory : UIPopup
 		UI_ItemInventoryRope[] componentsInChildren = this.ropeListPart.GetComponentsInChildren<UI_ItemInventoryRope>();
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			componentsInChildren[i].OnSelect();
+			componentsInChildren[i].Select(false);
 		}
 
 		for (int j = 0; j < this.characterTab.Length; j++)
@@ -186,9 +188,9 @@ public class UIPopup_Inventory : UIPopup
 		Table_CharacterInfo info = this.currentSelectCharacterUI.info;
 		if (info.IsBuyGold)
 		{
-			// Gold is compared against info.soul in long arithmetic; for example 300 gold and a
+			// Gold is compared against info.price in long arithmetic; for example 300 gold and a
 			// price of 500 gives -200, and the purchase is refused.
-			long num = GSingleton<PlayerData>.Instance.GetSaveInfo().moneyInventory.gold - (long)info.soul;
+			long num = GSingleton<PlayerData>.Instance.GetSaveInfo().moneyInventory.gold - (long)info.price;
 			if (num < 0L)
 			{
 				UIMessageBox.ShowChange("Not enough gold");
@@ -196,7 +198,7 @@ public class UIPopup_Inventory : UIPopup
 			}
 			// The gold branch only takes the gold here; no GetNewCharacter call is made in this
 			// method for that branch.
-			GSingleton<PlayerData>.Instance.SetMoney(Currency.Gold, -info.soul, null, "newCharacterInventory", "decrease", string.Empty, "Soul", string.Empty, string.Empty, -1L);
+			UserDataManager.Instance.UseGold(info.price);
 		}
 		else
 		{
@@ -211,7 +213,7 @@ public class UIPopup_Inventory : UIPopup
 				UIMessageBox.ShowChange("No available Ads.");
 				return;
 			}
-			GSingleton<PlayerData>.Instance.GetNewCharacter(info.no);
+			UserDataManager.Instance.AddCharacter(info.no);
 			this.currentSelectCharacterUI.GetCharacter();
 		}
 
@@ -241,13 +243,13 @@ public class UIPopup_Inventory : UIPopup
 		Table_RopeInfo info = this.currentSelectRopeUI.info;
 		if (info.IsBuyGold)
 		{
-			long num = GSingleton<PlayerData>.Instance.GetSaveInfo().moneyInventory.gold - (long)info.soul;
+			long num = GSingleton<PlayerData>.Instance.GetSaveInfo().moneyInventory.gold - (long)info.price;
 			if (num < 0L)
 			{
 				UIMessageBox.ShowChange("Not enough gold");
 				return;
 			}
-			GSingleton<PlayerData>.Instance.SetMoney(Currency.Gold, -info.soul, null, "newRopeInventory", "decrease", string.Empty, "Soul", string.Empty, string.Empty, -1L);
+			UserDataManager.Instance.UseGold(info.price);
 		}
 		else
 		{
@@ -260,7 +262,7 @@ public class UIPopup_Inventory : UIPopup
 				UIMessageBox.ShowChange("No available Ads.");
 				return;
 			}
-			GSingleton<PlayerData>.Instance.GetNewRope(info.no);
+			UserDataManager.Instance.AddWeb(info.no);
 			this.currentSelectRopeUI.GetRope();
 		}
 
@@ -279,17 +281,17 @@ public class UIPopup_Inventory : UIPopup
 	}
 
 	/// <summary>
-	/// Code 130 comes from character list items and 131 from rope list items; in both, the
-	/// parameter carries the item number as text.
+	/// SelectCharacter comes from character list items and SelectRope from rope list items; in
+	/// both, param1 carries the item number.
 	/// </summary>
 	private void OnMessage(UIMessage message)
 	{
-		switch (message.code)
+		switch (message.messageID)
 		{
-		case 130:
+		case UIMessageDefine.SelectCharacter:
 			this.SelectCharacter(message);
 			break;
-		case 131:
+		case UIMessageDefine.SelectRope:
 			this.SelectRope(message);
 			break;
 		}
@@ -297,9 +299,7 @@ public class UIPopup_Inventory : UIPopup
 
 	private void SelectCharacter(UIMessage message)
 	{
-		// int.Parse throws on a parameter that is not numeric, and the UI reference below is then
-		// left unchanged.
-		this.currentSelectCharacterNo = int.Parse(message.parameter);
+		this.currentSelectCharacterNo = message.param1;
 		this.currentSelectCharacterUI = message.sender.GetComponent<UI_ItemInventoryCharacter>();
 		this.Create3dCharacter(this.currentSelectCharacterNo);
 		SaveInfo saveInfo = GSingleton<PlayerData>.Instance.GetSaveInfo();
@@ -330,7 +330,7 @@ public class UIPopup_Inventory : UIPopup
 		{
 			this.locked.SetActive(false);
 		}
-		foreach (Table_CharacterInfo table_CharacterInfo in (from t in GameDatabase.instance.characterDatabase.items
+		foreach (Table_CharacterInfo table_CharacterInfo in (from t in TableManager.Instance.characterList.Values
 		where t.no == no
 		select t).ToList<Table_CharacterInfo>())
 		{
@@ -344,7 +344,7 @@ public class UIPopup_Inventory : UIPopup
 					this.text_Price.gameObject.SetActive(true);
 					this.text_Price.text = string.Concat(new object[]
 					{
-						table_CharacterInfo.soul,
+						table_CharacterInfo.price,
 						"<sprite name=\"icon_soulSmall\">"
 					});
 				}
@@ -396,7 +396,7 @@ public class UIPopup_Inventory : UIPopup
 			global::UnityEngine.Object.Destroy(this.create3DCharacterInstance);
 			this.create3DCharacterInstance = null;
 		}
-		foreach (Table_CharacterInfo table_CharacterInfo in (from t in GameDatabase.instance.characterDatabase.items
+		foreach (Table_CharacterInfo table_CharacterInfo in (from t in TableManager.Instance.characterList.Values
 		where t.no == no
 		select t).ToList<Table_CharacterInfo>())
 		{
@@ -408,7 +408,7 @@ public class UIPopup_Inventory : UIPopup
 			{
 				if ((saveInfo.skins[i][5] & 4) != 0 && saveInfo.skins[i][2] == table_CharacterInfo.no)
 				{
-					foreach (Table_SkinInfo table_SkinInfo in (from t in GameDatabase.instance.skinDatabase.items
+					foreach (Table_SkinInfo table_SkinInfo in (from t in TableManager.Instance.skinList.Values
 					where t.no == (int)saveInfo.skins[i][0]
 					select t).ToList<Table_SkinInfo>())
 					{
@@ -433,7 +433,7 @@ public class UIPopup_Inventory : UIPopup
 
 	private void SelectRope(UIMessage message)
 	{
-		this.currentSelectRopeNo = int.Parse(message.parameter);
+		this.currentSelectRopeNo = message.param1;
 		this.currentSelectRopeUI = message.sender.GetComponent<UI_ItemInventoryRope>();
 		SaveInfo saveInfo = GSingleton<PlayerData>.Instance.GetSaveInfo();
 		int num = 0;
@@ -463,7 +463,7 @@ public class UIPopup_Inventory : UIPopup
 		{
 			this.locked.SetActive(false);
 		}
-		foreach (Table_RopeInfo table_RopeInfo in (from t in GameDatabase.instance.ropeDatabase.items
+		foreach (Table_RopeInfo table_RopeInfo in (from t in TableManager.Instance.ropeList.Values
 		where t.no == no
 		select t).ToList<Table_RopeInfo>())
 		{
@@ -478,7 +478,7 @@ public class UIPopup_Inventory : UIPopup
 					this.text_Price.gameObject.SetActive(true);
 					this.text_Price.text = string.Concat(new object[]
 					{
-						table_RopeInfo.soul,
+						table_RopeInfo.price,
 						"<sprite name=\"icon_soulSmall\">"
 					});
 				}

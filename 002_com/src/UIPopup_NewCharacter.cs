@@ -30,7 +30,7 @@ public class UIPopup_NewCharacter : UIPopup
 		this.characterNo = characterNo;
 		this.closeCallback = closeCallback;
 		GameManager.Instance.GameStop();
-		foreach (Table_CharacterInfo table_CharacterInfo in (from t in GameDatabase.instance.characterDatabase.items
+		foreach (Table_CharacterInfo table_CharacterInfo in (from t in TableManager.Instance.characterList.Values
 		where t.no == characterNo
 		select t).ToList<Table_CharacterInfo>())
 		{
@@ -61,14 +61,14 @@ public class UIPopup_NewCharacter : UIPopup
 			UnityEngine.Object.Destroy(this.create3DInstance);
 			this.create3DInstance = null;
 		}
-		foreach (Table_CharacterInfo table_CharacterInfo in (from t in GameDatabase.instance.characterDatabase.items
+		foreach (Table_CharacterInfo table_CharacterInfo in (from t in TableManager.Instance.characterList.Values
 		where t.no == no
 		select t).ToList<Table_CharacterInfo>())
 		{
 			string prefabName = table_CharacterInfo.prefab_spline;
 			// Uses the character's default skin prefab when that skin exists, not the skin
 			// equipped in the save.
-			foreach (Table_SkinInfo table_SkinInfo in (from t in GameDatabase.instance.skinDatabase.items
+			foreach (Table_SkinInfo table_SkinInfo in (from t in TableManager.Instance.skinList.Values
 			where t.no == table_CharacterInfo.default_skin
 			select t).ToList<Table_SkinInfo>())
 			{
@@ -99,7 +99,7 @@ public class UIPopup_NewCharacter : UIPopup
 	{
 		if (GSingleton<PlayerData>.Instance.IsBuyCharacter(this.tableInfo))
 		{
-			GSingleton<PlayerData>.Instance.GetNewCharacter(this.tableInfo.no);
+			UserDataManager.Instance.AddCharacter(this.tableInfo.no);
 			ADManager.Instance.characterNo = this.tableInfo.no;
 			this.getCharacter = true;
 			this.OnNext();

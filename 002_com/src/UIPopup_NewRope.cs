@@ -41,7 +41,7 @@ public class UIPopup_NewRope : UIPopup
 		this.ropeNo = ropeNo;
 		this.closeCallback = closeCallback;
 		GameManager.Instance.GameStop();
-		foreach (Table_RopeInfo table_RopeInfo in (from t in GameDatabase.instance.ropeDatabase.items
+		foreach (Table_RopeInfo table_RopeInfo in (from t in TableManager.Instance.ropeList.Values
 		where t.no == ropeNo
 		select t).ToList<Table_RopeInfo>())
 		{
@@ -69,7 +69,7 @@ public class UIPopup_NewRope : UIPopup
 			this.text_Name.text = table_RopeInfo.name;
 			if (table_RopeInfo.IsBuyGold)
 			{
-				this.text_Price.text = table_RopeInfo.soul + "<sprite name=\"icon_soulSmall\">";
+				this.text_Price.text = table_RopeInfo.price + "<sprite name=\"icon_soulSmall\">";
 			}
 			else if (table_RopeInfo.IsBuyAds)
 			{
@@ -83,7 +83,7 @@ public class UIPopup_NewRope : UIPopup
 			// pressed.
 			ADManager.Instance.RewardedVideoRewardedEvent += delegate(int adsResult)
 			{
-				GSingleton<PlayerData>.Instance.GetNewRope(this.tableInfo.no);
+				UserDataManager.Instance.AddWeb(this.tableInfo.no);
 				ADManager.Instance.ropeNo = this.tableInfo.no;
 				this.getRope = true;
 				this.OnNext();
@@ -102,7 +102,7 @@ public class UIPopup_NewRope : UIPopup
 	{
 		if (GSingleton<PlayerData>.Instance.IsBuyRope(this.tableInfo))
 		{
-			GSingleton<PlayerData>.Instance.GetNewRope(this.tableInfo.no);
+			UserDataManager.Instance.AddWeb(this.tableInfo.no);
 			ADManager.Instance.ropeNo = this.tableInfo.no;
 			this.getRope = true;
 			this.OnNext();
@@ -116,7 +116,7 @@ public class UIPopup_NewRope : UIPopup
 	{
 		Action code = delegate
 		{
-			GSingleton<PlayerData>.Instance.GetGameReward(200L, new Currency[0]);
+			UserDataManager.Instance.AddGold(200);
 		};
 		if (ADManager.Instance.IsReawardedVideoLoaded())
 		{

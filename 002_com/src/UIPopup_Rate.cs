@@ -31,11 +31,9 @@ public class UIPopup_Rate : UIPopup
 		this.OnRateComplete();
 		// The reward is granted every time this runs; only SetAlreadyRated records that it has
 		// happened.
-		GSingleton<PlayerData>.Instance.GetGameReward(2000L, new Currency[]
-		{
-			Currency.GoldCard
-		});
-		GSingleton<PlayerData>.Instance.SetAlreadyRated();
+		UserDataManager.Instance.AddGold(2000);
+		UserDataManager.Instance.SetReviewState(1);
+		UserDataManager.Instance.SaveEtcInfo();
 	}
 
 	public void OnRateComplete()

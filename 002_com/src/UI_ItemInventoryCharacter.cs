@@ -65,6 +65,13 @@ public class UI_ItemInventoryCharacter : MonoBehaviour
 
     public int GetCharacterNo { get { return characterNo; } }
 
+    public Table_CharacterInfo info { get { return tableInfo; } }
+
+    /// <summary>
+    /// An ad can pay for the character: a rewarded video is ready.
+    /// </summary>
+    public bool isBuyAds { get { return ADManager.Instance.IsReawardedVideoLoaded(); } }
+
     // Start is called before the first frame update
     void Start()
     {
@@ -80,7 +87,7 @@ public class UI_ItemInventoryCharacter : MonoBehaviour
         characterNo = no;
 
 
-        tableInfo = Table.CharacterInfo[this.characterNo];
+        tableInfo = TableManager.Instance.GetCharacterInfo(this.characterNo);
 
         // The frames do not match the enum names: Rare shows for common, Epic for uncommon and
         // Legend for rare.
@@ -96,14 +103,29 @@ public class UI_ItemInventoryCharacter : MonoBehaviour
         selectable = false;
     }
 
+    /// <summary>
+    /// Fills the cell for a row of the inventory's list; the states are read from the user data.
+    /// </summary>
+    public void InitUI(Table_CharacterInfo info, int[] row)
+    {
+        SetInfo(info.no);
+    }
+
+    /// <summary>
+    /// Shows the character as taken.
+    /// </summary>
+    public void GetCharacter()
+    {
+        RefreshInfo();
+    }
+
     public void RefreshInfo()
     {
-        text_Price.text = this.tableInfo.cost.ToString();
+        text_Price.text = this.tableInfo.price.ToString();
 
-        // Ownership is checked through DmRope using the character number, the same store OnBuy
-        // writes to.
-        isUnlock = DataManager.DmRope.CheckEquipRope(this.characterNo) || DataManager.DmStage.CheckRewardUnlock(Define.ItemTabType.Character, this.characterNo);
-        isInven = DataManager.DmHero.CheckEquipItem((int)Define.ItemTabType.Character, this.characterNo);
+        // Ownership is checked in the owned characters, the same store OnBuy writes to.
+        isUnlock = UserDataManager.Instance.IsCharacter(this.characterNo) || UserDataManager.Instance.IsUnlockCharacter(this.characterNo);
+        isInven = UserDataManager.Instance.GetSelectCharacterNo == this.characterNo;
 
         if (isUnlock == true)
         {
@@ -163,7 +185,7 @@ public class UI_ItemInventoryCharacter : MonoBehaviour
     }
 
     /// <summary>
-    /// Only changes visuals; the equip state held by DataManager is not touched.
+    /// Only changes visuals; the equip state held by UserDataManager is not touched.
     /// </summary>
     public void Select(bool select)
     {
@@ -184,6 +206,7 @@ public class UI_ItemInventoryCharacter : MonoBehaviour
     /// </summary>
     public void OnSelect()
     {
+        UIMessageProcess.Instance.ProcessMessage(new UIMessage { messageID = UIMessageDefine.SelectCharacter, param1 = this.characterNo, sender = this.gameObject });
         UI_Info ui_Main = (UI_Info)Holder.uiM.GetPopup(UIManager.UIType.UI_Info);
 
         if (this.isUnlock)
@@ -194,12 +217,12 @@ public class UI_ItemInventoryCharacter : MonoBehaviour
                 // The pointer is attached to the first child of the character scroll view before
                 // equipping.
                 PointController.ActivePointer(ui_Main.ScrollViewCharacter.transform.GetChild(0).transform);
-                DataManager.DmHero.ChangeEquipItem(Define.ItemTabType.Character, this.characterNo);
+                UserDataManager.Instance.SelectCharacter(this.characterNo);
             }
             else
             {
                 PointController.OffPointer();
-                DataManager.DmHero.TakeOffEquipItem(Define.ItemTabType.Character);
+                UserDataManager.Instance.SelectCharacter(0);
             }
 
             ui_Main.RefreshInventoryInfo();
@@ -217,51 +240,51 @@ public class UI_ItemInventoryCharacter : MonoBehaviour
     /// </summary>
     public void OnBuy()
     {
-        bool isUnlock = DataManager.DmStage.CheckRewardUnlock(Define.ItemTabType.Character, this.characterNo);
+        bool isUnlock = UserDataManager.Instance.IsUnlockCharacter(this.characterNo);
         if (isUnlock == true)
         {
             // A reward-unlocked character that is already equipped falls through to the purchase
             // path below.
             if (this.isInven == false)
             {
-                DataManager.DmHero.ChangeEquipItem(Define.ItemTabType.Character, this.characterNo);
+                UserDataManager.Instance.SelectCharacter(this.characterNo);
                 UI_Info ui_Main = (UI_Info)Holder.uiM.GetPopup(UIManager.UIType.UI_Info);
                 ui_Main.RefreshInventoryInfo();
                 Holder.soundM.PlayOneShot(Define.SOUNDCLIP_SPECIAL.IN_GACHA_SELECT);
                 return;
             }
         }
-        // The debug flag grants the item with no diamond check or charge.
+        // The debug flag grants the item with no gold check or charge.
         if (Define.Debug_isAllUnlock == true)
         {
-            DataManager.DmRope.EquipRope(this.characterNo);
+            UserDataManager.Instance.AddCharacter(this.characterNo);
             UI_Info ui_Info = (UI_Info)Holder.uiM.GetPopup(UIManager.UIType.UI_Info);
             ui_Info.RefreshInventoryInfo();
             Holder.soundM.PlayOneShot(Define.SOUNDCLIP_SPECIAL.IN_GACHA_SELECT);
         }
         else
         {
-            // The lock sound plays before the diamond check, so it plays even when the purchase
-            // goes ahead.
+            // The lock sound plays before the gold check, so it plays even when the purchase goes
+            // ahead.
             if (SoundManager.IS_SOUND_ENABLE == true)
                 Holder.soundM.PlayOneShot(Define.SOUNDCLIP_SPECIAL.IN_STAGESELECT_LOCK_SELECT);
-            if (this.tableInfo.cost > 0f)
+            if (this.tableInfo.price > 0f)
             {
-                int totalDiamond = DataManager.DmFocus.GetDiamond();
-                // With too few diamonds nothing happens past the lock sound, and the UI is not
+                int totalDiamond = UserDataManager.Instance.Gold;
+                // With too little gold nothing happens past the lock sound, and the UI is not
                 // refreshed.
-                if (totalDiamond >= this.tableInfo.cost)
+                if (totalDiamond >= this.tableInfo.price)
                 {
-                    // Ownership is recorded before the diamonds are taken off.
-                    DataManager.DmRope.EquipRope(this.characterNo);
-                    DataManager.DmFocus.MinusFocus(this.tableInfo.cost, false);
+                    // Ownership is recorded before the gold is taken off.
+                    UserDataManager.Instance.AddCharacter(this.characterNo);
+                    UserDataManager.Instance.UseGold(this.tableInfo.price);
                     ((UI_Info)Holder.uiM.GetPopup(UIManager.UIType.UI_Info)).RefreshInventoryInfo();
                     Holder.soundM.PlayOneShot(Define.SOUNDCLIP_SPECIAL.IN_SKILL_OPEN);
                 }
             }
             else
             {
-                DataManager.DmRope.EquipRope(this.characterNo);
+                UserDataManager.Instance.AddCharacter(this.characterNo);
                 ((UI_Info)Holder.uiM.GetPopup(UIManager.UIType.UI_Info)).RefreshInventoryInfo();
                 Holder.soundM.PlayOneShot(Define.SOUNDCLIP_SPECIAL.IN_SKILL_OPEN);
             }

@@ -65,6 +65,13 @@ public class UI_ItemInventoryRope : MonoBehaviour
 
     public int GetRopeNo { get { return ropeNo; } }
 
+    public Table_RopeInfo info { get { return tableInfo; } }
+
+    /// <summary>
+    /// An ad can pay for the rope: a rewarded video is ready.
+    /// </summary>
+    public bool isBuyAds { get { return ADManager.Instance.IsReawardedVideoLoaded(); } }
+
     // Start is called before the first frame update
     void Start()
     {
@@ -79,7 +86,7 @@ public class UI_ItemInventoryRope : MonoBehaviour
     {
         ropeNo = no;
 
-        tableInfo = Table.RopeInfo[this.ropeNo];
+        tableInfo = TableManager.Instance.GetRopeInfo(this.ropeNo);
 
         // The frames do not match the enum names: Rare shows for common, Epic for uncommon and
         // Legend for rare.
@@ -94,13 +101,29 @@ public class UI_ItemInventoryRope : MonoBehaviour
         selectable = false;
     }
 
+    /// <summary>
+    /// Fills the cell for a row of the inventory's list; the states are read from the user data.
+    /// </summary>
+    public void InitUI(UIPopup_Inventory inventory, Table_RopeInfo info, int[] row)
+    {
+        SetInfo(info.no);
+    }
+
+    /// <summary>
+    /// Shows the rope as taken.
+    /// </summary>
+    public void GetRope()
+    {
+        RefreshInfo();
+    }
+
     public void RefreshInfo()
     {
-        text_Price.text = this.tableInfo.cost.ToString();
+        text_Price.text = this.tableInfo.price.ToString();
 
-        // A rope counts as unlocked if it is owned in DmRope or granted as a stage reward.
-        isUnlock = DataManager.DmRope.CheckEquipRope(this.ropeNo) || DataManager.DmStage.CheckRewardUnlock(Define.ItemTabType.Rope, this.ropeNo);
-        isInven = DataManager.DmHero.CheckEquipItem((int)Define.ItemTabType.Rope, this.ropeNo);
+        // A rope counts as unlocked if it is owned or granted as a stage reward.
+        isUnlock = UserDataManager.Instance.IsWeb(this.ropeNo) || UserDataManager.Instance.IsUnlockWeb(this.ropeNo);
+        isInven = UserDataManager.Instance.GetSelectWebNo == this.ropeNo;
 
         if (isUnlock == true)
         {
@@ -178,11 +201,11 @@ public class UI_ItemInventoryRope : MonoBehaviour
     }
 
     /// <summary>
-    /// Equipping here goes through DmRope.EquipRope, while OnBuy's reward path equips through
-    /// DmHero.ChangeEquipItem.
+    /// A tap on an unlocked rope equips it or takes it off; a locked one is bought.
     /// </summary>
     public void OnSelect()
     {
+        UIMessageProcess.Instance.ProcessMessage(new UIMessage { messageID = UIMessageDefine.SelectRope, param1 = this.ropeNo, sender = this.gameObject });
         UI_Info uiMain = (UI_Info)Holder.uiM.GetPopup(UIManager.UIType.UI_Info);
         if (this.isUnlock == true)
         {
@@ -192,12 +215,12 @@ public class UI_ItemInventoryRope : MonoBehaviour
                 // The pointer is attached to the first child of the rope scroll view before
                 // equipping.
                 PointController.ActivePointer(uiMain.ScrollViewRope.transform.GetChild(0).transform);
-                DataManager.DmRope.EquipRope(this.ropeNo);
+                UserDataManager.Instance.SelectWeb(this.ropeNo);
             }
             else
             {
                 PointController.OffPointer();
-                DataManager.DmRope.TakeOffEquipItem(Define.ItemTabType.Rope);
+                UserDataManager.Instance.SelectWeb(0);
             }
 
             uiMain.RefreshInventoryInfo();
@@ -213,13 +236,13 @@ public class UI_ItemInventoryRope : MonoBehaviour
     public void OnBuy()
     {
         // Local isUnlock shadows the field and reflects only the stage reward unlock.
-        bool isUnlock = DataManager.DmStage.CheckRewardUnlock(Define.ItemTabType.Rope, this.ropeNo);
+        bool isUnlock = UserDataManager.Instance.IsUnlockWeb(this.ropeNo);
         if (isUnlock == true)
         {
             // A reward-unlocked rope that is already equipped falls through to the purchase path.
             if (this.isInven == false)
             {
-                DataManager.DmHero.ChangeEquipItem(Define.ItemTabType.Rope, this.ropeNo);
+                UserDataManager.Instance.SelectWeb(this.ropeNo);
 
                 UI_Info popup = (UI_Info)Holder.uiM.GetPopup(UIManager.UIType.UI_Info);
                 popup.RefreshInventoryInfo();
@@ -229,10 +252,10 @@ public class UI_ItemInventoryRope : MonoBehaviour
             }
         }
 
-        // The debug flag grants the rope with no diamond check or charge.
+        // The debug flag grants the rope with no gold check or charge.
         if (Define.Debug_isAllUnlock == true)
         {
-            DataManager.DmRope.EquipRope(this.ropeNo);
+            UserDataManager.Instance.AddWeb(this.ropeNo);
 
             UI_Info popup = (UI_Info)Holder.uiM.GetPopup(UIManager.UIType.UI_Info);
             popup.RefreshInventoryInfo();
@@ -245,15 +268,15 @@ public class UI_ItemInventoryRope : MonoBehaviour
             if (SoundManager.IS_SOUND_ENABLE == true)
                 Holder.soundM.PlayOneShot(Define.SOUNDCLIP_SPECIAL.IN_STAGESELECT_LOCK_SELECT);
 
-            if (this.tableInfo.cost > 0f)
+            if (this.tableInfo.price > 0f)
             {
-                int totalDiamond = DataManager.DmFocus.GetDiamond();
-                // With too few diamonds the method ends silently after the sound, and the UI is
-                // not refreshed.
-                if (totalDiamond >= this.tableInfo.cost)
+                int totalDiamond = UserDataManager.Instance.Gold;
+                // With too little gold the method ends silently after the sound, and the UI is not
+                // refreshed.
+                if (totalDiamond >= this.tableInfo.price)
                 {
-                    DataManager.DmRope.EquipRope(this.ropeNo);
-                    DataManager.DmFocus.MinusFocus(this.tableInfo.cost, false);
+                    UserDataManager.Instance.AddWeb(this.ropeNo);
+                    UserDataManager.Instance.UseGold(this.tableInfo.price);
 
                     UI_Info popup = (UI_Info)Holder.uiM.GetPopup(UIManager.UIType.UI_Info);
                     popup.RefreshInventoryInfo();
@@ -263,7 +286,7 @@ public class UI_ItemInventoryRope : MonoBehaviour
             }
             else
             {
-                DataManager.DmRope.EquipRope(this.ropeNo);
+                UserDataManager.Instance.AddWeb(this.ropeNo);
 
                 UI_Info popup = (UI_Info)Holder.uiM.GetPopup(UIManager.UIType.UI_Info);
                 popup.RefreshInventoryInfo();

@@ -17,6 +17,19 @@ public partial class UserDataManager
         }
     }
 
+    /// <summary>
+    /// The user data has been loaded.
+    /// </summary>
+    public bool IsLoaded
+    {
+        get { return userData != null; }
+    }
+
+    public int LastClearStageNo
+    {
+        get { return userData.lastClearStageNo; }
+    }
+
     public int GetRopeLevel(int no)
     {
         return userData.GetRopeLevel(no.ToString());

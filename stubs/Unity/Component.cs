@@ -60,6 +60,13 @@ namespace UnityEngine
         {
             return gameObject.CompareTag(value);
         }
+
+        /// <summary>Calls the named method on every script of the object that has it.</summary>
+        public void SendMessage(string methodName)
+        {
+            foreach (Component c in gameObject.components.ToArray())
+                Engine.Send(c, methodName);
+        }
     }
 
     public class Behaviour : Component

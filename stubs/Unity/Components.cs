@@ -10,6 +10,7 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView = 60f;
+        public RenderTexture targetTexture;
 
         public static Camera main
         {

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The character shown in the lobby.
+/// </summary>
+public class UICharacter : MonoBehaviour
+{
+}

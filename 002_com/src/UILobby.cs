@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The lobby screen.
+/// </summary>
+public class UILobby : MonoBehaviour
+{
+}

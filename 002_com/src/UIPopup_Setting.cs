@@ -1,0 +1,6 @@
+/// <summary>
+/// The settings popup.
+/// </summary>
+public class UIPopup_Setting : UIPopup
+{
+}

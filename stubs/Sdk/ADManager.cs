@@ -1,0 +1,44 @@
+// Stand-in for the game's ad service (rewarded videos): no video is ever ready, unless a test
+// calls ADManager.SetVideoReady(true); then showing one rewards it at once. Asking to watch one
+// when none is ready runs the confirm answer the caller hands in.
+using System;
+
+public class ADManager
+{
+    private static bool videoReady;
+
+    public static ADManager Instance { get; private set; } = new ADManager();
+
+    public int characterNo;
+    public int ropeNo;
+
+    public event Action<int> RewardedVideoRewardedEvent;
+
+    /// <summary>For tests only: whether the ad network has a rewarded video ready.</summary>
+    public static void SetVideoReady(bool ready)
+    {
+        videoReady = ready;
+    }
+
+    public void StartRewardedVideo()
+    {
+    }
+
+    public bool IsReawardedVideoLoaded()
+    {
+        return videoReady;
+    }
+
+    public void ShowRewardedVideo()
+    {
+        if (!videoReady)
+            return;
+        videoReady = false;
+        RewardedVideoRewardedEvent?.Invoke(1);
+    }
+
+    public void ConfirmShowRewardedVideo(Action onConfirm)
+    {
+        onConfirm?.Invoke();
+    }
+}
