@@ -12,6 +12,7 @@ public class UIPlay : MonoBehaviour
     [SerializeField] private GameObject catchGaugeUI;
     [SerializeField] private Image catchGauge;
     [SerializeField] private UIScrollViewStageEnemyList stageEnemyList;
+    [SerializeField] private UIScrollViewStageGetItemList stageGetItemList;
     [SerializeField] private GameObject dieImage;
     /// <summary>
     /// Several target markers; currentTargetUI holds whichever one is showing.
@@ -35,6 +36,7 @@ public class UIPlay : MonoBehaviour
 
     void Awake()
     {
+        UIMessageProcess.Instance.AddListener(OnMessage);
     }
 
     // Start is called before the first frame update
@@ -103,14 +105,17 @@ public class UIPlay : MonoBehaviour
 
     public void SetStageEnemys(int enemyCount, int itemCount)
     {
+        stageEnemyList.SetStageEnemys(enemyCount, itemCount);
     }
 
     public void RemoveEnemy(int index)
     {
+        stageEnemyList.RemoveEnemy(index);
     }
 
     public void GetItem(int index)
     {
+        stageGetItemList.ClearItem(index);
     }
 
     public void ShowDieImage(bool show)

@@ -40,7 +40,7 @@ public class UIScrollViewStageProgress : MonoBehaviour
     /// </summary>
     public void RefreshInfo()
     {
-        int actNo = NGMain.getInstance().getSelectActNo();
+        int actNo = Table.GetActNo(UserDataManager.Instance.PlayStage);
 
         if (itemList != null)
         {
@@ -64,15 +64,14 @@ public class UIScrollViewStageProgress : MonoBehaviour
         map = Table.StageInfo[actNo];
         count = 0;
 
-        // Stage numbers stored by DmStage carry an extra decimal digit, so dividing by 10 gives
-        // the plain stage number used for display.
-        unlockReward = DataManager.DmStage.GetUnlockRewardStageNo() / 10;
+        // The stage at which the next stage reward is given.
+        unlockReward = TableManager.Instance.GetStageRewardInfo(UserDataManager.Instance.GetStageRewardIndex).stageProgressCount;
 
         int nvoca;
         int indx;
         int pvoca;
 
-        nvoca = DataManager.DmHero.currentHeroInfo.maxPocketSlots;
+        nvoca = Table.HeroInfo[UserDataManager.Instance.GetSelectCharacterNo].maxPocketSlots;
 
         indx = 0;
 
@@ -131,14 +130,14 @@ public class UIScrollViewStageProgress : MonoBehaviour
 
                 // The displayed stage number is never below the highest cleared stage, so every
                 // row can show the same cleared number once progress passes it.
-                int c = (DataManager.DmStage.GetMaxClearStageNo() / 10);
+                int c = UserDataManager.Instance.LastClearStageNo;
 
                 progressStep.SetInfo
                 (
                     actNo,
-                    c > (((actNo - 1) * 50) + (i + 1)) ? 
+                    c > entry.Value[i].stageNo ? 
                     c :
-                    (((actNo - 1) * 50) + (i + 1)), 
+                    entry.Value[i].stageNo, 
                     unlockReward,
                     indx + 1 == entry.Value.Count && count == (map.Count - 1)
                 );

@@ -42,10 +42,8 @@ public class UIStageStepInfo : MonoBehaviour
     /// </summary>
     public void SetInfo(int stageNo)
     {
-        // The stored max clear number has an extra digit, so it is divided by 10 to compare with
-        // display stage numbers.
-        int clearStageNo = DataManager.DmStage.GetMaxClearStageNo() / 10;
-        int currentStageNo = DataManager.DmStage.CurrentPlayInfo.GetCurrentStageNo();
+        int clearStageNo = UserDataManager.Instance.LastClearStageNo;
+        int currentStageNo = UserDataManager.Instance.PlayStage;
 
         if (stageNo <= clearStageNo)
         {

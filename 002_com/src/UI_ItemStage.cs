@@ -13,6 +13,11 @@ using UIControl.Extensions;
 /// </summary>
 public class UI_ItemStage : MonoBehaviour
 {
+    /// <summary>
+    /// The tint of an entry that can be picked.
+    /// </summary>
+    public static readonly Color NORMAL_COLOR = Color.white;
+
     [SerializeField]
     private UnityEngine.UI.Text text_StageNo;
     private int stageNo;

@@ -33,7 +33,7 @@ public class UI_ItemStageGroup : MonoBehaviour
     /// </summary>
     public void InitList(int type)
     {
-        int maxStageNo = DataManager.DmStage.GetMaxClearStageNo() / 10;
+        int maxStageNo = UserDataManager.Instance.LastClearStageNo;
 
         if (this.stageList == null)
         {

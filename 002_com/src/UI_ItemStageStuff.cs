@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Linq;
+using LionStudios;
 
 public class UI_ItemStageStuff : MonoBehaviour
 {
@@ -90,22 +92,22 @@ public class UI_ItemStageStuff : MonoBehaviour
 
 		// When no inventory info exists, actNumber stays 0 and the flags keep their previous
 		// values.
-		var info = Manager.User().myData.GetStuffInveninfo(invenNo);
+		var info = UserDataManager.Instance.GetStageStuffList().Find(stuff => stuff.stuffNo == invenNo);
 		if(info != null)
 		{
-			actNumber = info.actNo;
+			actNumber = TableManager.Instance.GetStuffInvenInfo(invenNo).actNo;
 
 			var alreadyCleared = false;
 			
 			Debug.Log("actNumber = " + actNumber);
-			// Any existing entry counts as cleared, whatever its own clear field says.
-			if(Manager.User().myData.GetStuffItemInfo(actNumber) != null)
+			// An act whose stuff reward has been taken counts as cleared.
+			if(UserDataManager.Instance.IsAccuireStuffAct(actNumber))
 			{
 				alreadyCleared = true;
 			}
 
-			tableInfo = Manager.Table().GetStuffInvenInfo(actNumber);
-			text_Name.text = tableInfo.comment;
+			tableInfo = TableManager.Instance.GetStuffInvenInfo(invenNo);
+			text_Name.text = tableInfo.name;
 
 
 			Text_UnlockRewardAmount.text = "1";
@@ -152,29 +154,6 @@ public class UI_ItemStageStuff : MonoBehaviour
 			}
 		}
 
-		// Puts uncleared entries before cleared ones. The loop below reads this list by index, so
-		// the sort must come first. List.Sort is not stable, so entries with equal clear values
-		// may change order.
-		Manager.User().myData.StuffList.Sort((x, y) => x.clear.CompareTo(y.clear));
-
-		for (int i = 0; i < items.Length; i++)
-		{
-			// Each act owns five consecutive list slots. For example, actNumber 2 with five items
-			// checks indices 10 to 14.
-			var curNo = (actNumber) * 5 + i;
-			// 안전처리 박아놈
-			if(Manager.User().myData.StuffList.Count <= curNo)
-			{
-				break;
-			}
-			// Issue -> 스테이지는 1부터, 리스트는 0부터 시작한다.
-			// 아이템 획득 스테이지가 10스테이지라면, 9번째를 획득한 경우이다.
-			if (Manager.User().myData.syncInfo.syncValue >= Manager.User().myData.StuffList[curNo].Stage) 
-			{
-				Manager.Stuff().SetClearInfo(curNo, Manager.User().myData.StuffList[curNo].no);
-			}
-		}
-
 		foreach (UI_ItemStuffInfo e in items)
 		{
 			e.RefreshInfo(unlock, locked, getRewardReady, clear);
@@ -186,21 +165,21 @@ public class UI_ItemStageStuff : MonoBehaviour
 
 
 	/// <summary>
-	/// Entries belong to this inventory when no / 5 equals invenNo (no 12 falls in group 2).
-	/// Returns true only if every such entry is reached by syncValue and obtained. It also returns
-	/// true when no entry matches.
+	/// The entry of this inventory is its row of the stuff table. Returns true only if the player
+	/// has cleared the row's last stage and holds the stuff. It also returns true when no row
+	/// matches.
 	/// </summary>
 	public bool GetAllStuff()
 	{
-		var items = Manager.User().myData.StuffList;
+		var items = TableManager.Instance.stuffInvenList.Values;
 		bool result = true;
 		foreach (var e in items)
 		{
-			if (e.no / 5 == invenNo)
+			if (e.no == invenNo)
 			{
-				if (Manager.User().myData.syncInfo.syncValue >= e.Stage)
+				if (UserDataManager.Instance.LastClearStageNo >= e.stageNo.Max())
 				{
-					if (Manager.User().myData.IsGetStuffItem(e.no) == false)
+					if (UserDataManager.Instance.IsStageStuff(e.no) == false)
 					{
 						result = false;
 						break;
@@ -223,7 +202,7 @@ public class UI_ItemStageStuff : MonoBehaviour
 	/// </summary>
 	public bool GetRewardEnable()
 {
-		if(Manager.User().myData.IsGetStuffInven(invenNo) == false)
+		if(UserDataManager.Instance.IsAccuireStuffAct(GetActNo) == false)
 		{
 			return GetAllStuff();
 		}
@@ -275,10 +254,10 @@ public class UI_ItemStageStuff : MonoBehaviour
 
 		// The bonus comes from the first table row whose userWin equals the current winCount. If
 		// no row matches, amount is left as constructed.
-		Table_ChainInfo info = Manager.Table().GetChainGoldInfo(Manager.User().myData.invenInfo.productionRate);
+		Table_ChainInfo info = Table.GetChainGoldInfo(UserDataManager.Instance.invenInfo.productionRate);
 		foreach (var e in info.GetChainMultipleList())
 		{
-			if (e.userWin == Manager.User().myData.invenInfo.winCount)
+			if (e.userWin == UserDataManager.Instance.invenInfo.winCount)
 			{
 				// The cast truncates, so a multiple of 2.9 pays 2.
 				bonusInfo.amount = (int)e.multiple;
@@ -287,9 +266,7 @@ public class UI_ItemStageStuff : MonoBehaviour
 			}
 		}
 
-		TableManager.ItemInfo itemInfo = Manager.Table().GetItemInfo((int)ItemType.GOLD);
-		bonusInfo.coinType = itemInfo.type;
-		Manager.Money().AddMoney(bonusInfo.coinType, bonusInfo.amount);
+		UserDataManager.Instance.AddGold(bonusInfo.amount);
 	}
 
 	public void OnGetRewardAds()
@@ -319,10 +296,10 @@ public class UI_ItemStageStuff : MonoBehaviour
 			// 1회 획득 정보 보너스를 알려줌.
 			ChainGoldProductionInfo bonusInfo = new ChainGoldProductionInfo();
 
-			Table_ChainInfo info = Manager.Table().GetChainGoldInfo(Manager.User().myData.invenInfo.productionRate);
+			Table_ChainInfo info = Table.GetChainGoldInfo(UserDataManager.Instance.invenInfo.productionRate);
 			foreach (var e in info.GetChainMultipleList())
 			{
-				if (e.userWin == Manager.User().myData.invenInfo.winCount)
+				if (e.userWin == UserDataManager.Instance.invenInfo.winCount)
 				{
 					bonusInfo.amount = (int)e.multiple;
 					bonusInfo.rate = 0f;
@@ -330,9 +307,7 @@ public class UI_ItemStageStuff : MonoBehaviour
 				}
 			}
 
-			TableManager.ItemInfo itemInfo = Manager.Table().GetItemInfo((int)ItemType.GOLD);
-			bonusInfo.coinType = itemInfo.type;
-			Manager.Money().AddMoney(bonusInfo.coinType, bonusInfo.amount);
+			UserDataManager.Instance.AddGold(bonusInfo.amount);
 		}
 	}
 }

@@ -94,9 +94,9 @@ public class UI_ItemStuffInfo : MonoBehaviour
 	// 이쪽에서 직접 갱신할떄 사용한다.
 	public bool IsClear()
 	{
-		// Reads user data keyed by the actNo passed to SetInfo, not by the item number.
-		var info = Manager.User().myData.GetStuffItemInfo(actNo);
-		if(info.clear == true)
+		// Reads user data keyed by the actNo passed to SetInfo, not by the item number: whether
+		// the act's stuff reward has been taken.
+		if(UserDataManager.Instance.IsAccuireStuffAct(actNo) == true)
 		{
 			return true;
 		}

@@ -1,7 +1,8 @@
 // Stand-in for the Lion SDK: the analytics suite namespace that BribeNor names (nothing of it is
 // called); game events (LionGameEvent.Log raises OnLogEvent for the game's listeners); the QA
 // tool's debug parameters (LionQA.Debug, which a QA device sets); the ads manager's service
-// config for Adjust (sandbox devices and tokens); and the flags it keeps in PlayerPrefs
+// config for Adjust (sandbox devices and tokens) and its rewarded ads (OnShow: none is watched
+// unless a test calls AdsManager.SetAdReady(true)); and the flags it keeps in PlayerPrefs
 // (AdPlayPrefs, AdjustPlayPrefs).
 using System;
 using System.Collections.Generic;
@@ -37,9 +38,34 @@ namespace LionStudios
 
     public class AdsManager
     {
+        private static bool adReady;
+
         public static AdsManager Instance { get; private set; } = new AdsManager();
 
         public ServiceConfig ServiceConfig = new ServiceConfig();
+
+        /// <summary>For tests only: whether the next ad shown is watched to its end.</summary>
+        public static void SetAdReady(bool ready)
+        {
+            adReady = ready;
+        }
+
+        /// <summary>
+        /// Shows a rewarded ad for the button: the callback gets 1 when it was watched, and 0 when
+        /// no ad was ready (the stand-in's case unless a test says otherwise).
+        /// </summary>
+        public static void OnShow(eButtonIndex button, Action<int> callback)
+        {
+            int result = adReady ? 1 : 0;
+            adReady = false;
+            callback?.Invoke(result);
+        }
+    }
+
+    /// <summary>The buttons that show rewarded ads.</summary>
+    public enum eButtonIndex
+    {
+        StuffReward,
     }
 
     public class ServiceConfig
