@@ -35,7 +35,7 @@ namespace Tests
         {
             Engine.Reset();
             string[] sdks = { "Facebook", "com.adjust", "UnityEngine.Purchasing", "Lion", "MaxSdk" };
-            Type[] stands = typeof(Engine).Assembly.GetTypes().Where(t => sdks.Any((t.Namespace ?? t.Name).StartsWith)).Append(typeof(GUI)).ToArray();
+            Type[] stands = typeof(Engine).Assembly.GetTypes().Where(t => sdks.Any((t.Namespace ?? t.Name).StartsWith)).Append(typeof(GUI)).Append(typeof(ADManager)).ToArray();
             Type[] game = typeof(BribeNor).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters).ToArray();
             foreach (Type type in stands.Concat(game).Concat(game.SelectMany(Bases)).Distinct())
             {

@@ -33,7 +33,7 @@ public abstract class TweenCurve : MonoBehaviour
 	/// it, until the prefab sets one.
 	/// </summary>
 	[HideInInspector]
-	public AnimationCurve animationCurve = new AnimationCurve();
+	public AnimationCurve animationCurve;
 
 	private Action stopCallBack;
 

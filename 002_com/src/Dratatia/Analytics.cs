@@ -25,11 +25,23 @@ namespace Dratatia
 
         #region FB
         
-        private void OnEnable() { LionGameEvent.OnLogEvent += OnGameEvent; }
-        private void OnDisable() { LionGameEvent.OnLogEvent -= OnGameEvent; }
+        private void OnEnable() {
+            LionGameEvent.OnLogEvent += OnGameEvent;
+        }
+
+        private void OnDisable() {
+            LionGameEvent.OnLogEvent -= OnGameEvent;
+        }
 
         private void OnGameEvent(LionGameEvent gameEvent) {
-            if (FB.IsInitialized) OnFBEventLogged(gameEvent); else (_EventQueueFB = _EventQueueFB ?? new Queue<LionGameEvent>()).Enqueue(gameEvent);
+            if (FB.IsInitialized) {
+                OnFBEventLogged(gameEvent);
+            } else {
+                if (_EventQueueFB == null) {
+                    _EventQueueFB = new Queue<LionGameEvent>();
+                }
+                _EventQueueFB.Enqueue(gameEvent);
+            }
             OnAdjustEventLogged(gameEvent);
         }
 
