@@ -1,5 +1,8 @@
 using System;
 using System.Linq;
+using com.adjust.sdk;
+using Facebook.Unity;
+using LionStudios;
 using LionStudios.GDPR;
 using UnityEngine;
 using UnityInApp;
@@ -16,6 +19,7 @@ namespace Example
         {
             GdprScene gdpr = GdprScene.Build();
             GameScene game = GameScene.Build();
+            StageScene stages = StageScene.Build();
             BribeNor.Initialize(UserStatus.NotCollected);
             BribeNor.GetGDPR();
             gdpr.Dialog.Localize();
@@ -41,6 +45,13 @@ namespace Example
             Console.WriteLine("Screen: " + (game.Ui.StageList.gameObject.activeSelf ? "stage list" : game.Ui.InitLoading.activeSelf ? "loading" : "main"));
             Console.WriteLine("Remove ads costs " + InAppManager.Instance.GetPriceInfo(InAppManager.kProductID_RemoveAds));
             InAppManager.Instance.BuyRemoveAds((code, result) => Console.WriteLine("Buying remove ads: " + result));
+
+            LionGameEvent.Log(new LionGameEvent { level_id = "1", stage_id = "level_start", tutorial_step = "0" });
+            Engine.Frame();
+            Console.WriteLine("Game events sent: Facebook " + FB.LoggedEvents.Count + ", Adjust " + Adjust.TrackedEvents.Count);
+            stages.StageGroup.InitList(0);
+            Console.WriteLine("Stage picker: " + string.Join(" ", stages.StageGroup.GetComponentsInChildren<UI_ItemStage>(true)
+                .Select(stage => stage.GetComponentInChildren<UnityEngine.UI.Text>(true).text).Where(text => text.Length > 0)));
         }
     }
 }
