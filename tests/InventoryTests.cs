@@ -29,13 +29,13 @@ namespace Tests
         public void C11_ListsTabsSelectionAndGoldPurchase()
         {
             ui.Popups.OpenPopup_Inventory();
-            ui.Inventory.InitList();
             Assert.Equal(5, ui.Inventory.transform.Find("characterListPart").childCount);
             Assert.Equal(4, ui.Inventory.GetComponentsInChildren<UI_ItemInventoryRope>().Length);
             Assert.True(Shown(ui.Inventory, "ropeTab0") && !Shown(ui.Inventory, "characterTab0"));
 
             ui.Inventory.OnSelectCharacter();
             Assert.True(Shown(ui.Inventory, "characterTab0"));
+            Assert.True(Shown(Cell<UI_ItemInventoryCharacter>(0), "selectFrame") && Shown(Cell<UI_ItemInventoryCharacter>(2), "BG_Lock"));
             Cell<UI_ItemInventoryCharacter>(2).OnSelect();
             Assert.Equal("Pirate", Part(ui.Inventory, "text_selectName"));
             Assert.Equal("500<sprite name=\"icon_soulSmall\">", Part(ui.Inventory, "text_Price"));
@@ -46,13 +46,14 @@ namespace Tests
             user.AddGold(700);
             ui.Inventory.OnBuy();
             Assert.Equal(200, user.Gold);
+            Assert.True(user.IsCharacter(2) && Shown(Cell<UI_ItemInventoryCharacter>(2), "BG_Unlock"));
+            Assert.False(Shown(ui.Inventory, "button_Buy"));
         }
 
         [Fact]
         public void C11_AdsPurchaseNeedsAVideo()
         {
             ui.Popups.OpenPopup_Inventory();
-            ui.Inventory.InitList();
             Cell<UI_ItemInventoryRope>(610021).OnSelect();
             Assert.Equal("Laser Rope", Part(ui.Inventory, "text_selectName"));
             ui.Inventory.OnBuy();
@@ -68,8 +69,8 @@ namespace Tests
         [Fact]
         public void C12_CellsShowLockedUnlockedAndEquipped_TapsEquipOrBuy()
         {
-            var cell = NGUITools.AddChild(ui.Info.ScrollViewCharacter, ui.CharacterItem).GetComponent<UI_ItemInventoryCharacter>();
-            cell.SetInfo(2);
+            ui.Popups.OpenPopup_Inventory();
+            var cell = Cell<UI_ItemInventoryCharacter>(2);
             Assert.True(Shown(cell, "BG_Lock") && Shown(cell, "Button_Lock") && Shown(cell, "image_Lock"));
             Assert.Equal("500", Part(cell, "text_Price"));
             Assert.True(Shown(cell, "Grade_Epic"));
@@ -81,10 +82,11 @@ namespace Tests
             cell.OnSelect();
             Assert.True(user.IsCharacter(2) && user.Gold == 0);
             Assert.True(Shown(cell, "BG_Unlock") && Shown(cell, "Button_Unlock") && !Shown(cell, "selectFrame"));
+            Assert.False(Shown(ui.Inventory, "button_Buy") || Shown(ui.Inventory, "locked"));
 
             cell.OnSelect();
             Assert.Equal(2, user.GetSelectCharacterNo);
-            Assert.True(Shown(cell, "selectFrame") && Shown(cell, "Button_Selectable"));
+            Assert.True(Shown(cell, "selectFrame") && Shown(cell, "Button_Selectable") && !Shown(Cell<UI_ItemInventoryCharacter>(0), "selectFrame"));
             Assert.NotNull(PointController.Target);
             cell.OnSelect();
             Assert.Equal(0, user.GetSelectCharacterNo);
@@ -97,8 +99,8 @@ namespace Tests
         public void C12_RopeRewardUnlockEquipsWithoutPaying()
         {
             user.AddUnlockWeb(610011);
-            var rope = NGUITools.AddChild(ui.Info.ScrollViewRope, ui.RopeItem).GetComponent<UI_ItemInventoryRope>();
-            rope.SetInfo(610011);
+            ui.Popups.OpenPopup_Inventory();
+            var rope = Cell<UI_ItemInventoryRope>(610011);
             Assert.True(Shown(rope, "BG_Unlock"));
             rope.OnBuy();
             Assert.Equal(610011, user.GetSelectWebNo);

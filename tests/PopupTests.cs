@@ -31,6 +31,7 @@ namespace Tests
 
             UserDataManager.Instance.Load();
             ui.Manager.LoadInit();
+            Assert.False(ui.InitLoading.activeSelf);
             Assert.True(ui.StageList.gameObject.activeSelf);
             Assert.True(ui.PopupBG.activeSelf);
             Assert.True(ui.Manager.ClosePopup());

@@ -75,6 +75,7 @@ public class UIPopupManager : MonoBehaviour
 		// loaded, only the init loading screen is shown.
 		if (UserDataManager.Instance.IsLoaded)
 		{
+			this.HideInitLoading();
 			bool flag = false;
 			if (UserDataManager.Instance.LastClearStageNo > 0)
 			{
@@ -128,6 +129,7 @@ public class UIPopupManager : MonoBehaviour
 
 	public void OpenPopup_Inventory()
 	{
+		this.Pop_Inventory.Open();
 		this.OpenPopup(this.Pop_Inventory);
 	}
 

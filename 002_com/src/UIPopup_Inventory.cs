@@ -116,6 +116,7 @@ public class UIPopup_Inventory : UIPopup
 
 	public void Open()
 	{
+		this.InitList();
 	}
 
 	public override void ClosePopup()
@@ -124,8 +125,8 @@ public class UIPopup_Inventory : UIPopup
 	}
 
 	/// <summary>
-	/// Switching tabs resets the selected number to 0 and clears the cells' selection (tapping a
-	/// cell, OnSelect, would equip or buy it), but keeps currentSelectCharacterUI, which
+	/// Switching tabs resets the selected number to 0 and shows each cell's own state again (tapping
+	/// a cell, OnSelect, would equip or buy it), but keeps currentSelectCharacterUI, which
 	/// BuyCharacter still reads.
 	/// </summary>
 	public void OnSelectCharacter()
@@ -134,7 +135,7 @@ public class UIPopup_Inventory : UIPopup
 		this.currentSelectCharacterNo = 0;
 		foreach (UI_ItemInventoryCharacter ui_ItemInventoryCharacter in this.characterList)
 		{
-			ui_ItemInventoryCharacter.Select(false);
+			ui_ItemInventoryCharacter.RefreshInfo();
 		}
 
 		// characterTab and ropeTab are indexed together, so ropeTab needs at least as many entries
@@ -153,7 +154,7 @@ public class UIPopup_Inventory : UIPopup
 		UI_ItemInventoryRope[] componentsInChildren = this.ropeListPart.GetComponentsInChildren<UI_ItemInventoryRope>();
 		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			componentsInChildren[i].Select(false);
+			componentsInChildren[i].RefreshInfo();
 		}
 
 		for (int j = 0; j < this.characterTab.Length; j++)
@@ -196,9 +197,9 @@ public class UIPopup_Inventory : UIPopup
 				UIMessageBox.ShowChange("Not enough gold");
 				return;
 			}
-			// The gold branch only takes the gold here; no GetNewCharacter call is made in this
-			// method for that branch.
 			UserDataManager.Instance.UseGold(info.price);
+			UserDataManager.Instance.AddCharacter(info.no);
+			this.currentSelectCharacterUI.GetCharacter();
 		}
 		else
 		{
@@ -250,6 +251,8 @@ public class UIPopup_Inventory : UIPopup
 				return;
 			}
 			UserDataManager.Instance.UseGold(info.price);
+			UserDataManager.Instance.AddWeb(info.no);
+			this.currentSelectRopeUI.GetRope();
 		}
 		else
 		{

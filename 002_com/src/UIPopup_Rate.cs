@@ -29,8 +29,8 @@ public class UIPopup_Rate : UIPopup
 		}
 
 		this.OnRateComplete();
-		// The reward is granted every time this runs; only SetAlreadyRated records that it has
-		// happened.
+		// The reward is granted every time this runs; only the review state that SetReviewState
+		// saves records that it has happened.
 		UserDataManager.Instance.AddGold(2000);
 		UserDataManager.Instance.SetReviewState(1);
 		UserDataManager.Instance.SaveEtcInfo();

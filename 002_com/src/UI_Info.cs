@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,13 +22,14 @@ public class UI_Info : UIPopup
     public int IndicatedStageNo { get; private set; }
 
     /// <summary>
-    /// Shows every inventory cell's state again.
+    /// Shows every inventory cell's state again, on this screen and in the inventory popup; a cell
+    /// that holds no item (a list's template) has none to show.
     /// </summary>
     public void RefreshInventoryInfo()
     {
-        foreach (UI_ItemInventoryCharacter item in GetComponentsInChildren<UI_ItemInventoryCharacter>(true))
+        foreach (UI_ItemInventoryCharacter item in Holder.uiM.GetComponentsInChildren<UI_ItemInventoryCharacter>(true).Where(item => item.info != null))
             item.RefreshInfo();
-        foreach (UI_ItemInventoryRope item in GetComponentsInChildren<UI_ItemInventoryRope>(true))
+        foreach (UI_ItemInventoryRope item in Holder.uiM.GetComponentsInChildren<UI_ItemInventoryRope>(true).Where(item => item.info != null))
             item.RefreshInfo();
     }
 

@@ -206,7 +206,6 @@ public class UI_ItemInventoryCharacter : MonoBehaviour
     /// </summary>
     public void OnSelect()
     {
-        UIMessageProcess.Instance.ProcessMessage(new UIMessage { messageID = UIMessageDefine.SelectCharacter, param1 = this.characterNo, sender = this.gameObject });
         UI_Info ui_Main = (UI_Info)Holder.uiM.GetPopup(UIManager.UIType.UI_Info);
 
         if (this.isUnlock)
@@ -232,6 +231,7 @@ public class UI_ItemInventoryCharacter : MonoBehaviour
         {
             this.OnBuy();
         }
+        UIMessageProcess.Instance.ProcessMessage(new UIMessage { messageID = UIMessageDefine.SelectCharacter, param1 = this.characterNo, sender = this.gameObject });
     }
 
     /// <summary>

@@ -205,7 +205,6 @@ public class UI_ItemInventoryRope : MonoBehaviour
     /// </summary>
     public void OnSelect()
     {
-        UIMessageProcess.Instance.ProcessMessage(new UIMessage { messageID = UIMessageDefine.SelectRope, param1 = this.ropeNo, sender = this.gameObject });
         UI_Info uiMain = (UI_Info)Holder.uiM.GetPopup(UIManager.UIType.UI_Info);
         if (this.isUnlock == true)
         {
@@ -231,6 +230,7 @@ public class UI_ItemInventoryRope : MonoBehaviour
         {
             this.OnBuy();
         }
+        UIMessageProcess.Instance.ProcessMessage(new UIMessage { messageID = UIMessageDefine.SelectRope, param1 = this.ropeNo, sender = this.gameObject });
     }
 
     public void OnBuy()
