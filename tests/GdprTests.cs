@@ -93,11 +93,14 @@ namespace Tests
         [Fact]
         public void G2_SettingsAssetStylesTitleBannerAndScreens()
         {
+            Screen.SetResolution(1920, 1080, true);
             GdprScene scene = Launch(UserStatus.NotCollected);
             Assert.Equal("Game", scene.Title.text);
             Assert.Equal(new Vector2(0, 80), scene.BannerImage.rectTransform.sizeDelta);
             Assert.Equal(new Vector2(0, 80), scene.FixItBanner.GetComponent<RectTransform>().sizeDelta);
 
+            scene.Dialog.UpdateFormatting();
+            scene.Dialog.ShowPrompt(0);
             Engine.Frame();
             Assert.Equal("Arial", scene.Body.font.name);
             Assert.Equal(GDPRSettings.Get().titleFontColor, scene.Welcome.color);

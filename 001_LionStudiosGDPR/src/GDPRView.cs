@@ -48,7 +48,7 @@ namespace LionStudios.GDPR
         public void UpdateFormatting()
         {
             var settings = GDPRSettings.Get();
-            if (!settings) return;
+            if (!settings || fullTextList == null) return;
 
             var font = settings.font;
             // Without a configured font, the fallback is the OS Arial.
