@@ -116,7 +116,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C10_NewCharacterPausesAndSellsForGold()
+        public void C10_NewCharacterPausesAndSellsForGoldOrAWatchedAd()
         {
             UiScene ui = Start();
             ui.Popups.OpenPopup_NewCharacter(2, null);
@@ -133,6 +133,14 @@ namespace Tests
             Assert.Equal(1f, Time.timeScale);
             Assert.False(ui.NewCharacter.gameObject.activeSelf);
             Assert.Equal("Pirate is Unlocked\nCheck it out in the inventory.", ui.MessageBox.Message);
+
+            ui.Popups.OpenPopup_NewCharacter(3, null);
+            ui.NewCharacter.OnGetCharacterAds();
+            Assert.False(UserDataManager.Instance.IsCharacter(3));
+            Assert.True(ui.NewCharacter.gameObject.activeSelf && UserDataManager.Instance.Gold == 100);
+            ADManager.SetVideoReady(true);
+            ui.NewCharacter.OnGetCharacterAds();
+            Assert.True(UserDataManager.Instance.IsCharacter(3));
         }
 
         [Fact]
@@ -142,7 +150,7 @@ namespace Tests
             ui.Popups.OpenPopup_NewRope(610012, null);
             Assert.Equal("300<sprite name=\"icon_soulSmall\">", ui.NewRope.transform.Find("text_Price").GetComponent<UnityEngine.UI.Text>().text);
             ui.NewRope.OnGetRopeAds();
-            Assert.Equal(200, UserDataManager.Instance.Gold);
+            Assert.Equal(0, UserDataManager.Instance.Gold);
             Assert.False(UserDataManager.Instance.IsWeb(610012));
 
             ADManager.SetVideoReady(true);

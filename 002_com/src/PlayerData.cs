@@ -32,24 +32,28 @@ public class PlayerData
 	}
 
 	/// <summary>
-	/// Takes the price of a character sold for gold when the gold is there; any other character
-	/// costs nothing here.
+	/// Takes the price of a character sold for gold when the gold is there, or has a rewarded video
+	/// watched for one sold for ads; a character sold for neither is not bought here.
 	/// </summary>
 	public bool IsBuyCharacter(Table_CharacterInfo info)
 	{
-		return IsBuy(info.IsBuyGold, info.price);
+		return IsBuy(info.IsBuyGold, info.IsBuyAds, info.price);
 	}
 
 	public bool IsBuyRope(Table_RopeInfo info)
 	{
-		return IsBuy(info.IsBuyGold, info.price);
+		return IsBuy(info.IsBuyGold, info.IsBuyAds, info.price);
 	}
 
-	private static bool IsBuy(bool gold, int price)
+	private static bool IsBuy(bool gold, bool ads, int price)
 	{
-		if (!gold)
-			return true;
-		if (UserDataManager.Instance.Gold < price)
+		if (ads)
+		{
+			bool watched = false;
+			ADManager.Instance.ConfirmShowRewardedVideo(delegate { watched = true; });
+			return watched;
+		}
+		if (!gold || UserDataManager.Instance.Gold < price)
 			return false;
 		UserDataManager.Instance.UseGold(price);
 		return true;

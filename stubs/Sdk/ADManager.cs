@@ -1,6 +1,6 @@
 // Stand-in for the game's ad service (rewarded videos): no video is ever ready, unless a test
-// calls ADManager.SetVideoReady(true); then showing one rewards it at once. Asking to watch one
-// when none is ready runs the confirm answer the caller hands in.
+// calls ADManager.SetVideoReady(true); then watching it, shown at once or after the player's
+// confirm, rewards once. With no video ready nothing is shown and nothing is rewarded.
 using System;
 
 public class ADManager
@@ -39,6 +39,9 @@ public class ADManager
 
     public void ConfirmShowRewardedVideo(Action onConfirm)
     {
+        if (!videoReady)
+            return;
+        videoReady = false;
         onConfirm?.Invoke();
     }
 }
