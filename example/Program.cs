@@ -50,8 +50,8 @@ namespace Example
             Engine.Frame();
             Console.WriteLine("Game events sent: Facebook " + FB.LoggedEvents.Count + ", Adjust " + Adjust.TrackedEvents.Count);
             stages.StageGroup.InitList(0);
-            Console.WriteLine("Stage picker: " + string.Join(" ", stages.StageGroup.GetComponentsInChildren<UI_ItemStage>(true)
-                .Select(stage => stage.GetComponentInChildren<UnityEngine.UI.Text>(true).text).Where(text => text.Length > 0)));
+            Console.WriteLine("Stage picker: " + string.Join(" ", stages.StageGroup.GetComponentsInChildren<UI_ItemStage>()
+                .Select(stage => stage.GetComponentInChildren<UnityEngine.UI.Text>(true).text)));
         }
     }
 }

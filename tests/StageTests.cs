@@ -26,8 +26,8 @@ namespace Tests
 
         private static bool Shown(Component owner, string name) => owner.transform.Find(name).gameObject.activeSelf;
 
-        /// <summary>The rows a list made, without the hidden row they are copied from.</summary>
-        private static T[] Rows<T>(Component list) where T : Component => list.GetComponentsInChildren<T>(true).Skip(1).ToArray();
+        /// <summary>The rows a list shows; the hidden row they are copied from is not among them.</summary>
+        private static T[] Rows<T>(Component list) where T : Component => list.GetComponentsInChildren<T>();
 
         private int[] Picker(int type)
         {

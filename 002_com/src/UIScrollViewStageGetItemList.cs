@@ -53,6 +53,7 @@ public class UIScrollViewStageGetItemList : MonoBehaviour
             else
             {
                 GameObject go = Instantiate(itemBase, itemBase.transform.parent);
+                go.SetActive(true);
                 stageGetItem = go.GetComponent<UIStageGetItem>();
                 itemList.Add(stageGetItem);
             }

@@ -126,6 +126,7 @@ public class UIScrollViewStageProgress : MonoBehaviour
             for (int i = 0; i < entry.Value.Count; ++i)
             {
                 prepGameObject = Instantiate(itemBase, itemBase.transform.parent);
+                prepGameObject.SetActive(true);
                 progressStep = prepGameObject.GetComponent<UIStageStep>();
 
                 // The displayed stage number is never below the highest cleared stage, so every

@@ -49,6 +49,7 @@ public class UI_ItemStageGroup : MonoBehaviour
             for (int i = (currentGroup * itemCount) + 1; i < (currentGroup * itemCount) + itemCount + 1; ++i)
             {
                 UI_ItemStage uiItem = Instantiate(this.itemBase, this.itemBase.transform.parent).GetOrAddComponent<UI_ItemStage>();
+                uiItem.gameObject.SetActive(true);
                 uiItem.SetInfo(i, type);
                 this.stageList.Add(uiItem);
             }
