@@ -111,14 +111,16 @@ namespace Tests
         public void C16_StuffRowShowsItsStateAndPaysItsReward()
         {
             UI_ItemStuffInfo cell = stage.Stuff.GetComponentInChildren<UI_ItemStuffInfo>();
-            user.AddStageStuff(1);
+            user.SaveStage(4);
             stage.Stuff.SetInfo(1);
             stage.Stuff.RefreshInfo();
-            Assert.Equal("Helmet", Text(stage.Stuff, "text_Name"));
-            Assert.True(stage.Stuff.IsUnlock() && Shown(cell, "BG_Unlock") && !Shown(cell, "Icon_Lock"));
+            Assert.True(user.IsStageStuff(1));
             Assert.False(stage.Stuff.GetRewardEnable());
 
             user.SaveStage(7);
+            stage.Stuff.RefreshInfo();
+            Assert.Equal("Helmet", Text(stage.Stuff, "text_Name"));
+            Assert.True(stage.Stuff.IsUnlock() && Shown(cell, "BG_Unlock") && !Shown(cell, "Icon_Lock"));
             Assert.True(stage.Stuff.GetRewardEnable());
             int gold = user.Gold;
             stage.Stuff.OnGetReward();

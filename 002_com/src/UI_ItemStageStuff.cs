@@ -154,6 +154,28 @@ public class UI_ItemStageStuff : MonoBehaviour
 			}
 		}
 
+		// Puts uncleared entries before cleared ones. List.Sort is not stable, so entries with
+		// equal states may change order.
+		UserDataManager.Instance.GetStageStuffList().Sort((x, y) => x.state.CompareTo(y.state));
+
+		for (int i = 0; i < items.Length; i++)
+		{
+			// Each cell stands for the item of the same index in this inventory's row of the
+			// stuff table, which holds the item's stage.
+			var curNo = i;
+			// 안전처리 박아놈
+			if(TableManager.Instance.GetStuffInvenInfo(invenNo).stageNo.Count <= curNo)
+			{
+				break;
+			}
+			// Issue -> 스테이지는 1부터, 리스트는 0부터 시작한다.
+			// 아이템 획득 스테이지가 10스테이지라면, 9번째를 획득한 경우이다.
+			if (UserDataManager.Instance.LastClearStageNo >= TableManager.Instance.GetStuffInvenInfo(invenNo).stageNo[curNo]) 
+			{
+				UserDataManager.Instance.AddStageStuff(invenNo);
+			}
+		}
+
 		foreach (UI_ItemStuffInfo e in items)
 		{
 			e.RefreshInfo(unlock, locked, getRewardReady, clear);
