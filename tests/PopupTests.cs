@@ -151,7 +151,7 @@ namespace Tests
             Assert.Equal("300<sprite name=\"icon_soulSmall\">", ui.NewRope.transform.Find("text_Price").GetComponent<UnityEngine.UI.Text>().text);
             ui.NewRope.OnGetRopeAds();
             Assert.Equal(0, UserDataManager.Instance.Gold);
-            Assert.False(UserDataManager.Instance.IsWeb(610012));
+            Assert.False(UserDataManager.Instance.IsWeb(610012) || !ui.NewRope.gameObject.activeSelf);
 
             ADManager.SetVideoReady(true);
             ui.NewRope.OnGetRopeAds();
