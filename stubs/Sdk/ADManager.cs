@@ -31,17 +31,20 @@ public class ADManager
 
     public void ShowRewardedVideo()
     {
-        if (!videoReady)
-            return;
-        videoReady = false;
-        RewardedVideoRewardedEvent?.Invoke(1);
+        Watch(() => RewardedVideoRewardedEvent?.Invoke(1));
     }
 
     public void ConfirmShowRewardedVideo(Action onConfirm)
     {
+        Watch(onConfirm);
+    }
+
+    /// <summary>Plays the ready video, which is then used up, and hands out its reward.</summary>
+    private static void Watch(Action reward)
+    {
         if (!videoReady)
             return;
         videoReady = false;
-        onConfirm?.Invoke();
+        reward?.Invoke();
     }
 }
