@@ -24,9 +24,7 @@ namespace Example
             var scene = new StageScene();
             GameObject drawer = Path(Scene.Root("PartsPanel_bg"), "Drawer", "Stage", "Viewport_Mask", "Content");
             Scene.Child(drawer, "Fixed_Stage");
-            GameObject stages = Path(Scene.Root("Stage"), "Viewport_Mask", "Content");
-            Scene.Child(stages, "Fixed_Stage");
-            Scene.Child(stages, "Fixed_Stage - World");
+            Scene.Child(drawer, "Fixed_Stage - World", false);
             scene.StageGroup = drawer.AddComponent<UI_ItemStageGroup>()
                 .Set("itemBase", Scene.Add<UI_ItemStage>(drawer, "StageItem", false).Parts().gameObject);
 

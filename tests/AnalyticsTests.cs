@@ -76,13 +76,18 @@ namespace Tests
         [Fact]
         public void InitializePrevStartsFacebookOnly()
         {
-            Build<Analytics>().InitializePrev();
+            Analytics analytics = Build<Analytics>();
+            analytics.InitializePrev();
             Engine.Frame();
             Assert.Contains(FB.LoggedEvents, e => e.name == AppEventName.ActivatedApp);
             Assert.Null(Adjust.Started);
             Log("level_start");
             Assert.Contains(FB.LoggedEvents, e => e.name == AppEventName.UnlockedAchievement);
             Assert.Empty(Adjust.TrackedEvents);
+
+            bool finished = false;
+            analytics.Initialize(true, () => finished = true);
+            Assert.True(finished);
         }
 
         [Fact]

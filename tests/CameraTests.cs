@@ -76,14 +76,20 @@ namespace Tests
         [Fact]
         public void C1_ShakeMovesTheCameraThenPutsItBack()
         {
-            Vector3 start = new Vector3(1, 2, 3);
+            Vector3 start = new Vector3(4, 2, 3);
             scene.CameraRig.transform.localPosition = start;
+            scene.CameraRig.Shake();
+            Engine.Frame();
+            Assert.NotEqual(start, scene.CameraRig.transform.localPosition);
             scene.CameraRig.Shake(1);
             bool moved = false;
             for (int i = 0; i < 40; i++)
             {
                 Engine.Frame();
-                moved |= scene.CameraRig.transform.localPosition != start;
+                Vector3 pos = scene.CameraRig.transform.localPosition;
+                Assert.InRange(pos.x, start.x, start.x + 1f);
+                Assert.InRange(pos.y, start.y - 1f, start.y + 1f);
+                moved |= pos != start;
             }
             Assert.True(moved);
             Assert.Equal(start, scene.CameraRig.transform.localPosition);

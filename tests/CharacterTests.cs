@@ -88,8 +88,10 @@ namespace Tests
             face.SetFace(FaceType.eAttacked);
             Assert.False(faces.Find("Normal").gameObject.activeSelf);
             Assert.True(faces.Find("Attacked").gameObject.activeSelf);
-            face.SetFace(FaceType.eSelect);
+            face.SetFace(FaceType.eDie);
             Assert.False(faces.Find("Attacked").gameObject.activeSelf);
+            Assert.True(faces.Find("Die").gameObject.activeSelf);
+            face.SetFace(FaceType.eSelect);
             Assert.True(faces.Find("Die").gameObject.activeSelf);
 
             CharacterFaceImage image = character.GetComponentInChildren<CharacterFaceImage>();

@@ -32,6 +32,7 @@ namespace Tests
             Assert.Equal(5, ui.Inventory.transform.Find("characterListPart").childCount);
             Assert.Equal(4, ui.Inventory.GetComponentsInChildren<UI_ItemInventoryRope>().Length);
             Assert.True(Shown(ui.Inventory, "ropeTab0") && !Shown(ui.Inventory, "characterTab0"));
+            Assert.True(Shown(Cell<UI_ItemInventoryCharacter>(1), "BG_Lock") && !Shown(Cell<UI_ItemInventoryCharacter>(1), "BG_Unlock"));
 
             ui.Inventory.OnSelectCharacter();
             Assert.True(Shown(ui.Inventory, "characterTab0"));

@@ -159,6 +159,12 @@ namespace Tests
             Assert.Equal(610012, ADManager.Instance.ropeNo);
             Assert.False(ui.NewRope.gameObject.activeSelf);
             Assert.Equal(1f, Time.timeScale);
+
+            ui.Popups.OpenPopup_NewRope(610021, null);
+            ui.NewRope.ClosePopup();
+            ADManager.SetVideoReady(true);
+            ADManager.Instance.ShowRewardedVideo();
+            Assert.False(UserDataManager.Instance.IsWeb(610021));
         }
 
         [Fact]

@@ -47,7 +47,8 @@ namespace Tests
         {
             user.SaveStage(13);
             Assert.Equal(Enumerable.Range(11, 10), Picker(0));
-            Assert.False(GameObject.Find("Drawer/Stage/Viewport_Mask/Content/Fixed_Stage"));
+            Assert.True(GameObject.Find("Drawer/Stage/Viewport_Mask/Content/Fixed_Stage"));
+            Assert.False(GameObject.Find("Content/Fixed_Stage - World"));
             Rows<UI_ItemStage>(stage.StageGroup)[4].OnSelectStage();
             Assert.Equal(15, ui.Info.IndicatedStageNo);
             Assert.Equal("Stage 1-5", Text(ui.Info, "text_Stage"));
@@ -59,6 +60,8 @@ namespace Tests
         {
             user.SaveStage(8);
             Assert.Equal(Enumerable.Range(6, 5), Picker(1));
+            Assert.False(GameObject.Find("Content/Fixed_Stage"));
+            Assert.True(GameObject.Find("Content/Fixed_Stage - World"));
         }
 
         [Fact]
@@ -73,6 +76,11 @@ namespace Tests
             Assert.Equal("stepInfoReward unplayed", steps[4]);
             Assert.Equal("stepInfoReward unplayed", steps[9]);
             Assert.True(Shown(stage.ScrollView.GetComponent<Transform>(), "Viewport_Mask0"));
+
+            stage.Progress.RefreshInfo();
+            Engine.Frame();
+            Assert.Equal(10, Rows<UIStageStep>(stage.Progress).Length);
+            Assert.Equal(1, stage.ScrollView.transform.Find("Frame/Panel/Scale/Viewport").childCount);
         }
 
         [Fact]
@@ -104,6 +112,8 @@ namespace Tests
             Assert.True(Shown(enemies[1], "clearedEnemy") && enemies[0].gameObject.activeSelf);
             UIStageGetItem[] items = Rows<UIStageGetItem>(stage.GetItemList);
             Assert.True(Shown(items[1], "cleared") && !Shown(items[0], "cleared"));
+            stage.GetItemList.SetItemList(new List<UIStageGetItemInfo> { new UIStageGetItemInfo { itemIndex = 101 }, new UIStageGetItemInfo { itemIndex = 101 } });
+            Assert.False(Shown(items[1], "cleared"));
             Assert.Equal("Image/Item/shield", new UIStageGetItemInfo { itemIndex = 102 }.GetThumbnailPath());
         }
 

@@ -35,6 +35,8 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
     private bool updateCamera;                         //카메라 변경 여부
 
     private bool shake;
+    private Vector3 shakePos;                          //흔들림 전 위치
+    private Coroutine shakeCo;
     private float initFOV;
     private bool changeFOV;
 
@@ -243,7 +245,13 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
             tempDuration = shakeDurationBomb;
         }
 
-        StartCoroutine(ShakeCamera(tempAmount, tempDuration, () =>
+        // A shake that is still running is stopped, and the new one starts from where it began.
+        if (shake)
+            StopCoroutine(shakeCo);
+        else
+            shakePos = this.transform.localPosition;
+
+        shakeCo = StartCoroutine(ShakeCamera(tempAmount, tempDuration, () =>
         {
 
         }));
@@ -264,7 +272,7 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
         int step = 0;
         int randomTemp = 0;
 
-        Vector3 pos = this.transform.localPosition;
+        Vector3 pos = shakePos;
 
         while(temp <= duration)
         {
@@ -283,19 +291,19 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
                     switch (randomTemp)
                     {
                         case 0:
-                            this.transform.localPosition = new Vector3(amountTemp, pos.y, pos.z);
+                            this.transform.localPosition = new Vector3(pos.x + amountTemp, pos.y, pos.z);
                             break;
 
                         case 1:
-                            this.transform.localPosition = new Vector3(amountTemp, amountTemp, pos.z);
+                            this.transform.localPosition = new Vector3(pos.x + amountTemp, pos.y + amountTemp, pos.z);
                             break;
 
                         case 2:
-                            this.transform.localPosition = new Vector3(amountTemp, -amountTemp, pos.z);
+                            this.transform.localPosition = new Vector3(pos.x + amountTemp, pos.y - amountTemp, pos.z);
                             break;
 
                         case 3:
-                            this.transform.localPosition = new Vector3(amountTemp, 0.0f, pos.z);
+                            this.transform.localPosition = new Vector3(pos.x + amountTemp, pos.y, pos.z);
                             break;
                     }
 

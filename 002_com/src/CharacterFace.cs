@@ -48,7 +48,7 @@ public class CharacterFace : MonoBehaviour
             case FaceType.eDie:
                 if (select)
                     select.SetActive(false);
-                select = attacked[Random.Range(0, attacked.Length)];
+                select = die[Random.Range(0, die.Length)];
                 select.SetActive(true);
                 break;
             case FaceType.eSelect:

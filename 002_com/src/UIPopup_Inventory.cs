@@ -55,9 +55,7 @@ public class UIPopup_Inventory : UIPopup
 			UI_ItemInventoryCharacter component = NGUITools.AddChild(this.characterListPart, this.characterItemBase).GetComponent<UI_ItemInventoryCharacter>();
 			SaveInfo saveInfo = GSingleton<PlayerData>.Instance.GetSaveInfo();
 			int num = 0;
-			// Character no 1 never matches here, so its item is created but never initialised or
-			// listed.
-			while (num < saveInfo.characters.Length && table_CharacterInfo.no != 1)
+			while (num < saveInfo.characters.Length)
 			{
 				if (saveInfo.characters[num][0] == table_CharacterInfo.no)
 				{

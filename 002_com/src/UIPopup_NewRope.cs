@@ -28,6 +28,7 @@ public class UIPopup_NewRope : UIPopup
 	{
 		this.ropePart.gameObject.SetActive(false);
 		this.ropePart.OnDestroy();
+		ADManager.Instance.RewardedVideoRewardedEvent -= this.rewardedVideoHandler;
 		global::UIManager.Instance.ClosePopup();
 	}
 
@@ -76,18 +77,19 @@ public class UIPopup_NewRope : UIPopup
 				this.text_Price.text = "Click to Ads";
 			}
 
-			// A new handler is added on each Open and is never removed here, so earlier handlers
-			// also run when a later reward fires.
+			// The handler of an earlier Open is replaced, and closing the popup removes it.
 			ADManager.Instance.StartRewardedVideo();
 			// A rewarded video unlocks the rope and closes the popup without any button being
 			// pressed.
-			ADManager.Instance.RewardedVideoRewardedEvent += delegate(int adsResult)
+			ADManager.Instance.RewardedVideoRewardedEvent -= this.rewardedVideoHandler;
+			this.rewardedVideoHandler = delegate(int adsResult)
 			{
 				UserDataManager.Instance.AddWeb(this.tableInfo.no);
 				ADManager.Instance.ropeNo = this.tableInfo.no;
 				this.getRope = true;
 				this.OnNext();
 			};
+			ADManager.Instance.RewardedVideoRewardedEvent += this.rewardedVideoHandler;
 		}
 	}
 
@@ -148,4 +150,6 @@ public class UIPopup_NewRope : UIPopup
 	private bool getRope;
 
 	private Action closeCallback;
+
+	private Action<int> rewardedVideoHandler;
 }

@@ -25,6 +25,8 @@ public class UIScrollViewStageProgress : MonoBehaviour
 
     private List<UIStageStep> itemList;
 
+    private GameObject itemInstance;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -50,6 +52,11 @@ public class UIScrollViewStageProgress : MonoBehaviour
             }
 
             itemList.Clear();
+        }
+
+        if (itemInstance != null)
+        {
+            Destroy(itemInstance);
         }
 
         GameObject prepGameObject, scrollView, viewportMask, prepGo;
@@ -140,7 +147,7 @@ public class UIScrollViewStageProgress : MonoBehaviour
                     c :
                     entry.Value[i].stageNo, 
                     unlockReward,
-                    indx + 1 == entry.Value.Count && count == (map.Count - 1)
+                    i + 1 == entry.Value.Count && count == (map.Count - 1)
                 );
 
                 itemList.Add
@@ -153,6 +160,7 @@ public class UIScrollViewStageProgress : MonoBehaviour
                 if (indx == 0)
                 {
                     prepGameObject = Instantiate(this.item, viewPort.transform);
+                    itemInstance = prepGameObject;
 
                     rectTransform = prepGameObject.GetComponent<RectTransform>();
                     rectTransform.localScale = new Vector2(1.0f, 1.0f);

@@ -35,6 +35,8 @@ public class UIStageGetItem : MonoBehaviour
     public void SetInfo(UIStageGetItemInfo info)
     {
         this.info = info;
+        // A reused row shows its new item as not yet taken.
+        cleared.SetActive(false);
 
         // With no image assigned the info is still stored and only the thumbnail load is skipped.
         if (image != null)

@@ -53,12 +53,13 @@ public class UI_ItemStageGroup : MonoBehaviour
                 uiItem.SetInfo(i, type);
                 this.stageList.Add(uiItem);
             }
-            // Both hierarchy paths must exist, or Find returns null and SetActive throws.
+            // The path must exist, or Find returns null and SetActive throws. The stage to show is
+            // looked up beside it, where a hidden one is found too.
             fixed_Stage.SetActive(false);
 
-            fixed_Stage = GameObject.Find("Stage/Viewport_Mask/Content/Fixed_Stage");
+            fixed_Stage = fixed_Stage.transform.parent.Find("Fixed_Stage").gameObject;
             if (type == 1)
-                fixed_Stage = GameObject.Find("Stage/Viewport_Mask/Content/Fixed_Stage - World");
+                fixed_Stage = fixed_Stage.transform.parent.Find("Fixed_Stage - World").gameObject;
             fixed_Stage.SetActive(true);
         }
     }

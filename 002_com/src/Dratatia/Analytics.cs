@@ -58,6 +58,9 @@ namespace Dratatia
             InitAdjust();
                 
             finishFB = finish;
+            // Facebook may already be ready, from InitializePrev, and its callback then has run.
+            if (FB.IsInitialized && finishFB != null)
+                finishFB();
         }
         
         private void InitFB() {
