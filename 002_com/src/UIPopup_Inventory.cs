@@ -351,8 +351,7 @@ public class UIPopup_Inventory : UIPopup
 				}
 				else if (table_CharacterInfo.IsBuyAds)
 				{
-					// For characters, stateUnlock 1 also shows the unlock marker; SelectRope sets
-					// that marker the other way round.
+					// stateUnlock 1 also shows the unlock marker, as SelectRope does.
 					if (stateUnlock == 1)
 					{
 						this.button_Buy.SetActive(true);
@@ -422,7 +421,7 @@ public class UIPopup_Inventory : UIPopup
 			// then fail.
 			this.create3DCharacterInstance = global::UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load(prefabName), this.selectItemPos.transform);
 			this.create3DCharacterInstance.transform.localPosition = new Vector3(0f, 0f, 0f);
-			this.create3DCharacterInstance.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+			this.create3DCharacterInstance.transform.localRotation = Quaternion.identity;
 			// Negative X scale mirrors the model horizontally at six times its size.
 			this.create3DCharacterInstance.transform.localScale = new Vector3(-6f, 6f, 6f);
 			// DestroyImmediate strips the gameplay Character and Rigidbody2D at once, so the
@@ -490,14 +489,14 @@ public class UIPopup_Inventory : UIPopup
 						this.button_Buy.SetActive(true);
 						this.text_Price.gameObject.SetActive(true);
 						this.text_Price.text = "Click to Ads.";
-						this.unlock.SetActive(false);
+						this.unlock.SetActive(true);
 					}
 					else
 					{
 						this.button_Buy.SetActive(false);
 						this.text_Price.gameObject.SetActive(false);
 						this.text_Price.text = string.Empty;
-						this.unlock.SetActive(true);
+						this.unlock.SetActive(false);
 					}
 				}
 				else

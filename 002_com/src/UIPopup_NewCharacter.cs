@@ -77,7 +77,7 @@ public class UIPopup_NewCharacter : UIPopup
 
 			this.create3DInstance = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load(prefabName), this.characterPos.transform);
 			this.create3DInstance.transform.localPosition = new Vector3(0f, 0f, 0f);
-			this.create3DInstance.transform.localRotation = new Quaternion(0f, 0f, 0f, 0f);
+			this.create3DInstance.transform.localRotation = Quaternion.identity;
 			this.create3DInstance.transform.localScale = new Vector3(-6f, 6f, 6f);
 			UnityEngine.Object.DestroyImmediate(this.create3DInstance.GetComponent<Character>());
 			UnityEngine.Object.DestroyImmediate(this.create3DInstance.GetComponent<Rigidbody2D>());
