@@ -77,10 +77,9 @@ public class UIPopup_NewRope : UIPopup
 				this.text_Price.text = "Click to Ads";
 			}
 
-			// The handler of an earlier Open is replaced, and closing the popup removes it.
 			ADManager.Instance.StartRewardedVideo();
 			// A rewarded video unlocks the rope and closes the popup without any button being
-			// pressed.
+			// pressed. The handler of an earlier Open is replaced, and closing the popup removes it.
 			ADManager.Instance.RewardedVideoRewardedEvent -= this.rewardedVideoHandler;
 			this.rewardedVideoHandler = delegate(int adsResult)
 			{
