@@ -120,7 +120,7 @@ namespace Tests
             string root = Path.Combine(Path.GetTempPath(), "no-settings-" + System.Guid.NewGuid().ToString("N"));
             string project = Resources.ProjectRoot;
             Directory.CreateDirectory(Path.Combine(root, "part", "Resources"));
-            File.Copy(Path.Combine(project, "003_LionStudiosLocalization", "Resources", "Strings.csv"), Path.Combine(root, "part", "Resources", "Strings.csv"));
+            File.Copy(Path.Combine(project, "Assets", "LionStudios", "Resources", "Strings.csv"), Path.Combine(root, "part", "Resources", "Strings.csv"));
             Resources.ProjectRoot = root;
             try
             {

@@ -4,7 +4,7 @@
 // verification server: it checks the store receipt it is handed (present, for this transaction
 // and product) and records the purchases it tracked. The SDK's enums (AdjustEnvironment,
 // AdjustLogLevel, ADJPLogLevel, ADJPVerificationState) ship with the game's scripts
-// (002_com/src/com/adjust), which this assembly cannot name: they come in as Enum, and the
+// (Assets/com/adjust), which this assembly cannot name: they come in as Enum, and the
 // verification state goes out as the game's own enum value, typed dynamic.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: assets. Resources.Load reads the files under every folder named
-// Resources in the project's parts, by their path inside that folder without the extension, as
+// Resources in the project, by their path inside that folder without the extension, as
 // the engine does: text files as TextAsset, .asset files as ScriptableObjects written as JSON
 // (the class named by "m_Script"), .prefab files as blank placeholder game objects and images
 // as Texture2D or Sprite. ScriptableObject, TextAsset, and the project's layer names.
@@ -68,7 +68,7 @@ namespace UnityEngine
         private static string projectRoot;
 
         /// <summary>
-        /// The folder that holds the project's parts: the nearest one above the program with a
+        /// The folder that holds the project's Assets: the nearest one above the program with a
         /// stubs folder, unless set.
         /// </summary>
         public static string ProjectRoot
@@ -88,7 +88,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Every folder named Resources inside the project's parts.</summary>
+        /// <summary>Every folder named Resources in the project, outside the stand-ins, tests and example.</summary>
         internal static List<string> Roots
         {
             get
@@ -191,8 +191,8 @@ namespace UnityEngine
         private static string[] layers;
 
         /// <summary>
-        /// The engine's built-in layers, and the project's own from the ProjectSettings/Layers.txt
-        /// files of its parts (lines of "index name").
+        /// The engine's built-in layers, and the project's own from its ProjectSettings/Layers.txt
+        /// (lines of "index name").
         /// </summary>
         private static string[] Layers
         {
@@ -206,11 +206,9 @@ namespace UnityEngine
                     layers[2] = "Ignore Raycast";
                     layers[4] = "Water";
                     layers[5] = "UI";
-                    foreach (string dir in Directory.GetDirectories(Resources.ProjectRoot))
+                    string file = Path.Combine(Resources.ProjectRoot, "ProjectSettings", "Layers.txt");
+                    if (File.Exists(file))
                     {
-                        string file = Path.Combine(dir, "ProjectSettings", "Layers.txt");
-                        if (!File.Exists(file))
-                            continue;
                         foreach (string line in File.ReadAllLines(file).Where(l => l.Trim().Length > 0))
                         {
                             string[] parts = line.Trim().Split(new[] { ' ' }, 2);
