@@ -1,20 +1,9 @@
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
 
 namespace LionStudios.GDPR
 {
-	public class PrivacyLink : Button
-	{
-		// Static Fields
-		private static Font _Font;
-	}
-
-	public class PrivacyLinksView : MonoBehaviour
-	{
-	}
-
 	[Serializable]
 	public class Toggle : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 	{
@@ -68,18 +57,5 @@ namespace LionStudios.GDPR
 		/// the scene needs an EventSystem and a raycaster that reaches this object.
 		/// </summary>
 		public void OnPointerClick(PointerEventData eventData) { isOn = !isOn; }
-	}
-
-	public interface IPersistentData
-	{
-		void SaveLocal();
-
-		string GetCollection();
-
-		string GetInstanceId();
-
-		bool CheckEqualGeneric(IPersistentData persistentData);
-
-		void SetInstanceId(string instanceId);
 	}
 }
