@@ -59,37 +59,37 @@ public class UIScrollViewStageProgress : MonoBehaviour
             Destroy(itemInstance);
         }
 
-        GameObject prepGameObject, scrollView, viewportMask, prepGo;
+        GameObject copy, scrollView, viewportMask, maskContent;
         RectTransform scrollViewRectTransform, rectTransform;
         UIStageStep progressStep;
         Dictionary<int, Dictionary<int, Table.StageInfoData>> map;
-        int prep;
-        int count;
+        int contentY;
+        int entryIndex;
         int unlockReward;
 
         itemList = new List<UIStageStep>();
         map = Table.StageInfo[actNo];
-        count = 0;
+        entryIndex = 0;
 
         // The stage at which the next stage reward is given.
         unlockReward = TableManager.Instance.GetStageRewardInfo(UserDataManager.Instance.GetStageRewardIndex).stageProgressCount;
 
-        int nvoca;
-        int indx;
-        int pvoca;
+        int pocketSlots;
+        int stepIndex;
+        int slotsPerEntry;
 
-        nvoca = Table.HeroInfo[UserDataManager.Instance.GetSelectCharacterNo].maxPocketSlots;
+        pocketSlots = Table.HeroInfo[UserDataManager.Instance.GetSelectCharacterNo].maxPocketSlots;
 
-        indx = 0;
+        stepIndex = 0;
 
         // With 12 slots and an act table of 4 entries, (12 - 2) / 5 + 1 gives 3.
-        pvoca = (nvoca - 2) / (Table.StageInfo[actNo].Count + 1) + 1;
+        slotsPerEntry = (pocketSlots - 2) / (Table.StageInfo[actNo].Count + 1) + 1;
 
         scrollViewRectTransform = viewPort.transform.parent.parent.GetComponent<RectTransform>();
 
-        // This same test is repeated at 225 and 263; all three must stay in step or the layout and
+        // This same test is repeated twice below; all three must stay in step or the layout and
         // mask choice will disagree.
-        if (nvoca > pvoca || map.Count > Table.StageInfo[actNo].Count)
+        if (pocketSlots > slotsPerEntry || map.Count > Table.StageInfo[actNo].Count)
         {
             // The lookup goes by a fixed hierarchy path, so renaming any object on it silently
             // skips the rescale.
@@ -132,22 +132,22 @@ public class UIScrollViewStageProgress : MonoBehaviour
         {
             for (int i = 0; i < entry.Value.Count; ++i)
             {
-                prepGameObject = Instantiate(itemBase, itemBase.transform.parent);
-                prepGameObject.SetActive(true);
-                progressStep = prepGameObject.GetComponent<UIStageStep>();
+                copy = Instantiate(itemBase, itemBase.transform.parent);
+                copy.SetActive(true);
+                progressStep = copy.GetComponent<UIStageStep>();
 
                 // The displayed stage number is never below the highest cleared stage, so every
                 // row can show the same cleared number once progress passes it.
-                int c = UserDataManager.Instance.LastClearStageNo;
+                int lastClearStageNo = UserDataManager.Instance.LastClearStageNo;
 
                 progressStep.SetInfo
                 (
                     actNo,
-                    c > entry.Value[i].stageNo ? 
-                    c :
+                    lastClearStageNo > entry.Value[i].stageNo ? 
+                    lastClearStageNo :
                     entry.Value[i].stageNo, 
                     unlockReward,
-                    i + 1 == entry.Value.Count && count == (map.Count - 1)
+                    i + 1 == entry.Value.Count && entryIndex == (map.Count - 1)
                 );
 
                 itemList.Add
@@ -155,14 +155,14 @@ public class UIScrollViewStageProgress : MonoBehaviour
                     progressStep
                 );
 
-                // indx runs across all map entries and is never reset, so this block runs once per
-                // refresh, on the very first step.
-                if (indx == 0)
+                // stepIndex runs across all map entries and is never reset, so this block runs once
+                // per refresh, on the very first step.
+                if (stepIndex == 0)
                 {
-                    prepGameObject = Instantiate(this.item, viewPort.transform);
-                    itemInstance = prepGameObject;
+                    copy = Instantiate(this.item, viewPort.transform);
+                    itemInstance = copy;
 
-                    rectTransform = prepGameObject.GetComponent<RectTransform>();
+                    rectTransform = copy.GetComponent<RectTransform>();
                     rectTransform.localScale = new Vector2(1.0f, 1.0f);
 
                     rectTransform.offsetMax = new Vector2(0f, 0f);
@@ -174,7 +174,7 @@ public class UIScrollViewStageProgress : MonoBehaviour
                     // the prefab nesting must not change.
                     scrollView = viewPort.transform.parent.parent.parent.parent.gameObject;
 
-                    if (nvoca > pvoca || map.Count > Table.StageInfo[actNo].Count)
+                    if (pocketSlots > slotsPerEntry || map.Count > Table.StageInfo[actNo].Count)
                     {
                         viewportMask = scrollView.transform.GetChild(0).gameObject;
                         scrollView.transform.GetChild(1).gameObject.SetActive(false);
@@ -207,37 +207,37 @@ public class UIScrollViewStageProgress : MonoBehaviour
                     rectTransform.anchorMax = new Vector2(1f, 1f);
                     rectTransform.anchorMin = new Vector2(0f, 0f);
 
-                    prepGo = viewportMask.transform.GetChild(0).gameObject;
+                    maskContent = viewportMask.transform.GetChild(0).gameObject;
 
-                    rectTransform = prepGo.GetComponent<RectTransform>();
+                    rectTransform = maskContent.GetComponent<RectTransform>();
                     rectTransform.localScale = viewPort.transform.localScale;
 
-                    // With pvoca of 3, 850 - 3 * 195 gives 265; in the other branch indx and count
-                    // are both 0 here, so y stays 850.
-                    prep = 850;
+                    // With slotsPerEntry of 3, 850 - 3 * 195 gives 265; in the other branch
+                    // stepIndex and entryIndex are both 0 here, so y stays 850.
+                    contentY = 850;
 
-                    if (nvoca > pvoca || map.Count > Table.StageInfo[actNo].Count)
-                        prep -= pvoca * 195;
+                    if (pocketSlots > slotsPerEntry || map.Count > Table.StageInfo[actNo].Count)
+                        contentY -= slotsPerEntry * 195;
                     else
-                        prep -= (indx + count) * 195;
+                        contentY -= (stepIndex + entryIndex) * 195;
 
                     rectTransform.localPosition = new Vector3
                     (
                         122.5f + (540 / 2f),
-                        prep,
+                        contentY,
                         0f
                     );
 
-                    rectTransform.offsetMax = new Vector2(prepGo.GetComponent<RectTransform>().offsetMin.x, 0f);
+                    rectTransform.offsetMax = new Vector2(maskContent.GetComponent<RectTransform>().offsetMin.x, 0f);
                     rectTransform.offsetMin = new Vector2(-(540 / 2f), 214.5f);
                     rectTransform.anchorMax = new Vector2(1f, 1f);
                     rectTransform.anchorMin = new Vector2(0f, 0f);
                 }
 
-                ++indx;
+                ++stepIndex;
             }
 
-            ++count;
+            ++entryIndex;
         }
     }
 }
