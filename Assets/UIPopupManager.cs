@@ -76,12 +76,7 @@ public class UIPopupManager : MonoBehaviour
 		if (UserDataManager.Instance.IsLoaded)
 		{
 			this.HideInitLoading();
-			bool flag = false;
 			if (UserDataManager.Instance.LastClearStageNo > 0)
-			{
-				flag = true;
-			}
-			if (flag)
 			{
 				this.InitUI();
 			}
@@ -313,20 +308,18 @@ public class UIPopupManager : MonoBehaviour
 	/// </summary>
 	private IEnumerator ShowWait(float time, Action callback)
 	{
-		float time2 = time;
-		Action callback2 = callback;
 		for (;;)
 		{
-            time2 -= 0.02f;
-			if (time2 <= 0f)
+            time -= 0.02f;
+			if (time <= 0f)
 			{
 				break;
 			}
 			yield return null;
 		}
-		if (callback2 != null)
+		if (callback != null)
 		{
-			callback2();
+			callback();
 		}
 		yield break;
 	}

@@ -52,8 +52,7 @@ public class UIPopup_GetCharacter : UIPopup
             UnityEngine.Object.Destroy(this.create3DInstance.gameObject);
             this.create3DInstance = null;
         }
-        GameObject character3dModelObject = Singleton<GameDataManager>.Instance.GetCharacter3dModelObject(no);
-        this.create3DInstance = character3dModelObject;
+        this.create3DInstance = Singleton<GameDataManager>.Instance.GetCharacter3dModelObject(no);
         this.create3DInstance.transform.SetParent(this.characterPos.transform);
         this.create3DInstance.transform.localPosition = Vector3.zero;
         // The model is turned to face the viewer, scaled by 50 and moved back 100 units on z. It

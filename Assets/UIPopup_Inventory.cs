@@ -52,17 +52,17 @@ public class UIPopup_Inventory : UIPopup
 		orderby t.no
 		select t)
 		{
-			UI_ItemInventoryCharacter component = NGUITools.AddChild(this.characterListPart, this.characterItemBase).GetComponent<UI_ItemInventoryCharacter>();
+			UI_ItemInventoryCharacter characterCell = NGUITools.AddChild(this.characterListPart, this.characterItemBase).GetComponent<UI_ItemInventoryCharacter>();
 			SaveInfo saveInfo = GSingleton<PlayerData>.Instance.GetSaveInfo();
-			int num = 0;
-			while (num < saveInfo.characters.Length)
+			int i = 0;
+			while (i < saveInfo.characters.Length)
 			{
-				if (saveInfo.characters[num][0] == table_CharacterInfo.no)
+				if (saveInfo.characters[i][0] == table_CharacterInfo.no)
 				{
-					component.InitUI(table_CharacterInfo, saveInfo.characters[num]);
-					this.characterList.Add(component);
+					characterCell.InitUI(table_CharacterInfo, saveInfo.characters[i]);
+					this.characterList.Add(characterCell);
 				}
-				num++;
+				i++;
 			}
 		}
 
@@ -84,17 +84,17 @@ public class UIPopup_Inventory : UIPopup
 		orderby t.no
 		select t)
 		{
-			UI_ItemInventoryRope component2 = NGUITools.AddChild(this.ropeListPart, this.ropeItemBase).GetComponent<UI_ItemInventoryRope>();
-			SaveInfo saveInfo2 = GSingleton<PlayerData>.Instance.GetSaveInfo();
-			int num2 = 0;
-			while (num2 < saveInfo2.ropes.Length)
+			UI_ItemInventoryRope ropeCell = NGUITools.AddChild(this.ropeListPart, this.ropeItemBase).GetComponent<UI_ItemInventoryRope>();
+			SaveInfo saveInfo = GSingleton<PlayerData>.Instance.GetSaveInfo();
+			int i = 0;
+			while (i < saveInfo.ropes.Length)
 			{
-				if (saveInfo2.ropes[num2][0] == table_RopeInfo.no)
+				if (saveInfo.ropes[i][0] == table_RopeInfo.no)
 				{
-					component2.InitUI(this, table_RopeInfo, saveInfo2.ropes[num2]);
-					this.ropeList.Add(component2);
+					ropeCell.InitUI(this, table_RopeInfo, saveInfo.ropes[i]);
+					this.ropeList.Add(ropeCell);
 				}
-				num2++;
+				i++;
 			}
 		}
 
@@ -102,12 +102,12 @@ public class UIPopup_Inventory : UIPopup
 		this.OnSelectRope();
 	}
 
-	private int SortList(Table_CharacterInfo a, Table_CharacterInfo b)
+	private int SortCharacterList(Table_CharacterInfo a, Table_CharacterInfo b)
 	{
 		return a.no.CompareTo(b.no);
 	}
 
-	private int SortList2(Table_RopeInfo a, Table_RopeInfo b)
+	private int SortRopeList(Table_RopeInfo a, Table_RopeInfo b)
 	{
 		return a.no.CompareTo(b.no);
 	}
@@ -129,7 +129,7 @@ public class UIPopup_Inventory : UIPopup
 	/// </summary>
 	public void OnSelectCharacter()
 	{
-		this.currentSelectTab = 0;
+		this.currentSelectTab = (int)Define.ItemTabType.Character;
 		this.currentSelectCharacterNo = 0;
 		foreach (UI_ItemInventoryCharacter ui_ItemInventoryCharacter in this.characterList)
 		{
@@ -147,7 +147,7 @@ public class UIPopup_Inventory : UIPopup
 
 	public void OnSelectRope()
 	{
-		this.currentSelectTab = 1;
+		this.currentSelectTab = (int)Define.ItemTabType.Rope;
 		this.currentSelectRopeNo = 0;
 		UI_ItemInventoryRope[] componentsInChildren = this.ropeListPart.GetComponentsInChildren<UI_ItemInventoryRope>();
 		for (int i = 0; i < componentsInChildren.Length; i++)
@@ -164,9 +164,9 @@ public class UIPopup_Inventory : UIPopup
 
 	public void OnBuy()
 	{
-		if (this.currentSelectTab != 0)
+		if (this.currentSelectTab != (int)Define.ItemTabType.Character)
 		{
-			if (this.currentSelectTab == 1)
+			if (this.currentSelectTab == (int)Define.ItemTabType.Rope)
 			{
 				this.BuyRope();
 				return;
@@ -189,8 +189,8 @@ public class UIPopup_Inventory : UIPopup
 		{
 			// Gold is compared against info.price in long arithmetic; for example 300 gold and a
 			// price of 500 gives -200, and the purchase is refused.
-			long num = GSingleton<PlayerData>.Instance.GetSaveInfo().moneyInventory.gold - (long)info.price;
-			if (num < 0L)
+			long goldLeft = GSingleton<PlayerData>.Instance.GetSaveInfo().moneyInventory.gold - info.price;
+			if (goldLeft < 0L)
 			{
 				UIMessageBox.ShowChange("Not enough gold");
 				return;
@@ -220,17 +220,17 @@ public class UIPopup_Inventory : UIPopup
 		// through SelectCharacterInfo.
 		this.OnSelectCharacter();
 		SaveInfo saveInfo = GSingleton<PlayerData>.Instance.GetSaveInfo();
-		int num2 = 0;
+		int i = 0;
 		// Save rows are arrays indexed as [0] no, [1] unlock state and [3] inventory flags; the
 		// loop does not stop at the first match.
-		while (num2 < saveInfo.characters.Length)
+		while (i < saveInfo.characters.Length)
 		{
-			if (saveInfo.characters[num2][0] == info.no)
+			if (saveInfo.characters[i][0] == info.no)
 			{
-				this.SelectCharacterInfo(info.no, saveInfo.characters[num2][1], saveInfo.characters[num2][3]);
+				this.SelectCharacterInfo(info.no, saveInfo.characters[i][1], saveInfo.characters[i][3]);
 			}
 
-			num2++;
+			i++;
 		}
 	}
 
@@ -242,8 +242,8 @@ public class UIPopup_Inventory : UIPopup
 		Table_RopeInfo info = this.currentSelectRopeUI.info;
 		if (info.IsBuyGold)
 		{
-			long num = GSingleton<PlayerData>.Instance.GetSaveInfo().moneyInventory.gold - (long)info.price;
-			if (num < 0L)
+			long goldLeft = GSingleton<PlayerData>.Instance.GetSaveInfo().moneyInventory.gold - info.price;
+			if (goldLeft < 0L)
 			{
 				UIMessageBox.ShowChange("Not enough gold");
 				return;
@@ -269,15 +269,15 @@ public class UIPopup_Inventory : UIPopup
 
 		this.OnSelectRope();
 		SaveInfo saveInfo = GSingleton<PlayerData>.Instance.GetSaveInfo();
-		int num2 = 0;
-		while (num2 < saveInfo.ropes.Length)
+		int i = 0;
+		while (i < saveInfo.ropes.Length)
 		{
-			if (saveInfo.ropes[num2][0] == info.no)
+			if (saveInfo.ropes[i][0] == info.no)
 			{
-				this.SelectRope(info.no, saveInfo.ropes[num2][1], saveInfo.ropes[num2][3]);
+				this.SelectRope(info.no, saveInfo.ropes[i][1], saveInfo.ropes[i][3]);
 			}
 
-			num2++;
+			i++;
 		}
 	}
 
@@ -304,15 +304,15 @@ public class UIPopup_Inventory : UIPopup
 		this.currentSelectCharacterUI = message.sender.GetComponent<UI_ItemInventoryCharacter>();
 		this.Create3dCharacter(this.currentSelectCharacterNo);
 		SaveInfo saveInfo = GSingleton<PlayerData>.Instance.GetSaveInfo();
-		int num = 0;
-		while (num < saveInfo.characters.Length)
+		int i = 0;
+		while (i < saveInfo.characters.Length)
 		{
-			if (saveInfo.characters[num][0] == this.currentSelectCharacterNo)
+			if (saveInfo.characters[i][0] == this.currentSelectCharacterNo)
 			{
-				this.SelectCharacterInfo(this.currentSelectCharacterNo, saveInfo.characters[num][1], saveInfo.characters[num][3]);
+				this.SelectCharacterInfo(this.currentSelectCharacterNo, saveInfo.characters[i][1], saveInfo.characters[i][3]);
 			}
 
-			num++;
+			i++;
 		}
 	}
 
@@ -343,11 +343,7 @@ public class UIPopup_Inventory : UIPopup
 				{
 					this.button_Buy.SetActive(true);
 					this.text_Price.gameObject.SetActive(true);
-					this.text_Price.text = string.Concat(new object[]
-					{
-						table_CharacterInfo.price,
-						"<sprite name=\"icon_soulSmall\">"
-					});
+					this.text_Price.text = table_CharacterInfo.price + "<sprite name=\"icon_soulSmall\">";
 				}
 				else if (table_CharacterInfo.IsBuyAds)
 				{
@@ -436,15 +432,15 @@ public class UIPopup_Inventory : UIPopup
 		this.currentSelectRopeNo = message.param1;
 		this.currentSelectRopeUI = message.sender.GetComponent<UI_ItemInventoryRope>();
 		SaveInfo saveInfo = GSingleton<PlayerData>.Instance.GetSaveInfo();
-		int num = 0;
-		while (num < saveInfo.ropes.Length)
+		int i = 0;
+		while (i < saveInfo.ropes.Length)
 		{
-			if (saveInfo.ropes[num][0] == this.currentSelectRopeNo)
+			if (saveInfo.ropes[i][0] == this.currentSelectRopeNo)
 			{
-				this.SelectRope(this.currentSelectRopeNo, saveInfo.ropes[num][1], saveInfo.ropes[num][3]);
+				this.SelectRope(this.currentSelectRopeNo, saveInfo.ropes[i][1], saveInfo.ropes[i][3]);
 			}
 
-			num++;
+			i++;
 		}
 	}
 
@@ -476,11 +472,7 @@ public class UIPopup_Inventory : UIPopup
 				{
 					this.button_Buy.SetActive(true);
 					this.text_Price.gameObject.SetActive(true);
-					this.text_Price.text = string.Concat(new object[]
-					{
-						table_RopeInfo.price,
-						"<sprite name=\"icon_soulSmall\">"
-					});
+					this.text_Price.text = table_RopeInfo.price + "<sprite name=\"icon_soulSmall\">";
 				}
 				else if (table_RopeInfo.IsBuyAds)
 				{

@@ -35,10 +35,9 @@ public class UIPopup_NewCharacter : UIPopup
 		select t).ToList<Table_CharacterInfo>())
 		{
 			this.tableInfo = table_CharacterInfo;
-			GameObject[] array = this.grade;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < this.grade.Length; i++)
 			{
-				array[i].SetActive(false);
+				this.grade[i].SetActive(false);
 			}
 
 			// grade is used directly as an index, so it must be within the bounds of the grade

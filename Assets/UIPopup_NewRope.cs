@@ -51,19 +51,18 @@ public class UIPopup_NewRope : UIPopup
 			Rope rope = ropeFactory.CreateRope("Prefabs/Rope/Rope", null, new Vector2(0f, 0f));
 			rope.mainInfo = this.tableInfo;
 			this.ropePart.StartUI(rope);
-			foreach (object @object in Enum.GetValues(typeof(RopeType)))
+			foreach (RopeType ropeType in Enum.GetValues(typeof(RopeType)))
 			{
-				if ((RopeType)@object == this.tableInfo.Type)
+				if (ropeType == this.tableInfo.Type)
 				{
 					this.ropePreview.GetComponent<RawImage>().texture = (Resources.Load("Image/Rope/" + this.tableInfo.res_rope) as Texture2D);
 					break;
 				}
 			}
 
-			GameObject[] array = this.grade;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < this.grade.Length; i++)
 			{
-				array[i].SetActive(false);
+				this.grade[i].SetActive(false);
 			}
 
 			this.grade[table_RopeInfo.grade].SetActive(true);
@@ -115,7 +114,7 @@ public class UIPopup_NewRope : UIPopup
 	/// </summary>
 	public void OnGetRopeAds()
 	{
-		Action code = delegate
+		Action reward = delegate
 		{
 			UserDataManager.Instance.AddGold(200);
 		};
@@ -124,7 +123,7 @@ public class UIPopup_NewRope : UIPopup
 			ADManager.Instance.ShowRewardedVideo();
 			return;
 		}
-		ADManager.Instance.ConfirmShowRewardedVideo(code);
+		ADManager.Instance.ConfirmShowRewardedVideo(reward);
 	}
 
 	[SerializeField]

@@ -17,15 +17,15 @@ public class UIPopup_Rate : UIPopup
 	public void OnRate(int rate)
 	{
 		this.rateCount = rate;
-		int num = 0;
-		foreach (GameObject gameObject in this.rates)
+		int index = 0;
+		foreach (GameObject star in this.rates)
 		{
-			gameObject.SetActive(true);
-			if (num >= rate)
+			star.SetActive(true);
+			if (index >= rate)
 			{
-				gameObject.SetActive(false);
+				star.SetActive(false);
 			}
-			num++;
+			index++;
 		}
 
 		this.OnRateComplete();
