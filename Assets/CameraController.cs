@@ -43,9 +43,8 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
     public void ReadyPlay (Vector3 pos, Vector3 rotate)
     {
         //플레이 카메라가 대기상태가 되었을 때
-        Vector3 changePos = pos;
         this.transform.position = pos;
-        play.pos = changePos;
+        play.pos = pos;
 
         // Clears the rotation before applying the new one, and rounds the pitch up, so 29.3
         // becomes 30.
@@ -77,14 +76,13 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
             // intro takes the play values.
             if (state == CameraState.Play)
             {
-                CameraSetting temp = this.current;
                 switch (this.state)
                 {
                     case CameraState.Intro:
                         //시작
-                        intro.pos = temp.pos;
-                        intro.rotate = temp.rotate;
-                        intro.fov = temp.fov;
+                        intro.pos = this.current.pos;
+                        intro.rotate = this.current.rotate;
+                        intro.fov = this.current.fov;
                         break;
 
                     default:

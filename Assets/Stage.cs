@@ -43,8 +43,7 @@ public class Stage : MonoBehaviour
 	/// </summary>
 	private int SortTarget(StageCameraTarget a, StageCameraTarget b)
 	{
-		int result = default(int);
-		return result;
+		return default(int);
 	}
 
 	private void Start()
@@ -65,8 +64,7 @@ public class Stage : MonoBehaviour
 
 	public int GetStuffNo()
 	{
-		int result = default(int);
-		return result;
+		return default(int);
 	}
 
 	public void StartPlay()
@@ -75,8 +73,7 @@ public class Stage : MonoBehaviour
 
 	public int GetEnemyCount()
 	{
-		int result = default(int);
-		return result;
+		return default(int);
 	}
 
 	/// <summary>
@@ -98,8 +95,7 @@ public class Stage : MonoBehaviour
 
 	public int GetItemCount()
 	{
-		int result = default(int);
-		return result;
+		return default(int);
 	}
 
 	public void AccuireItem(StageItem item)
@@ -111,8 +107,7 @@ public class Stage : MonoBehaviour
 	/// </summary>
 	public bool IsMissStuff()
 	{
-		bool result = default(bool);
-		return result;
+		return default(bool);
 	}
 
 	/// <summary>

@@ -32,7 +32,6 @@ public class StageAttack : MonoBehaviour
 	/// </summary>
 	public bool IsHitEnable()
 	{
-		bool result = default(bool);
-		return result;
+		return default(bool);
 	}
 }

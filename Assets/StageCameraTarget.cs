@@ -23,8 +23,7 @@ public class StageCameraTarget : MonoBehaviour
 	/// </summary>
 	public bool CheckClear()
 	{
-		bool result = default(bool);
-		return result;
+		return default(bool);
 	}
 
 	public void OnTriggerEnter(Collider other)

@@ -162,15 +162,14 @@ public class UI_ItemStageStuff : MonoBehaviour
 		{
 			// Each cell stands for the item of the same index in this inventory's row of the
 			// stuff table, which holds the item's stage.
-			var curNo = i;
 			// 안전처리 박아놈
-			if(TableManager.Instance.GetStuffInvenInfo(invenNo).stageNo.Count <= curNo)
+			if(TableManager.Instance.GetStuffInvenInfo(invenNo).stageNo.Count <= i)
 			{
 				break;
 			}
 			// Issue -> 스테이지는 1부터, 리스트는 0부터 시작한다.
 			// 아이템 획득 스테이지가 10스테이지라면, 9번째를 획득한 경우이다.
-			if (UserDataManager.Instance.LastClearStageNo >= TableManager.Instance.GetStuffInvenInfo(invenNo).stageNo[curNo]) 
+			if (UserDataManager.Instance.LastClearStageNo >= TableManager.Instance.GetStuffInvenInfo(invenNo).stageNo[i]) 
 			{
 				UserDataManager.Instance.AddStageStuff(invenNo);
 			}

@@ -45,8 +45,7 @@ namespace LionStudios.GDPR
         {
             // Returns null when no asset is found. Every caller treats a null result as meaning no
             // custom settings.
-            var asset = Resources.Load(nameof(GDPRSettings)) as GDPRSettings;
-            return asset;
+            return Resources.Load(nameof(GDPRSettings)) as GDPRSettings;
         }
 
         public static void AddPrivacyLink(string link)
