@@ -49,12 +49,12 @@ public partial class UserDataManager : MonoBehaviourSingleton<UserDataManager>
         else
         {
             //기존 이갈 17레벨 제한
-            if (userData.GetRopeLevel("610011") > 17)
-                userData.SetRopeLevel("610011", 17);
+            if (userData.GetRopeLevel("610011") > GameManager.RopeLevelMax)
+                userData.SetRopeLevel("610011", GameManager.RopeLevelMax);
             // Existing saves have rope levels 610011 and 610012 capped at 17. Levels at or below
             // 17 are left alone.
-            if (userData.GetRopeLevel("610012") > 17)
-                userData.SetRopeLevel("610012", 17);
+            if (userData.GetRopeLevel("610012") > GameManager.RopeLevelMax)
+                userData.SetRopeLevel("610012", GameManager.RopeLevelMax);
 
             // Stage-derived counters are recomputed from the loaded playStage, the same as SaveStage
             // does after a change.
