@@ -39,7 +39,7 @@ namespace Tests
     public class AnalyticsTests : SdkTest
     {
         [Fact]
-        public void C4_InitializeStartsFacebookAndAdjust_EventsBeforeFacebookIsReadyAreQueued()
+        public void InitializeStartsFacebookAndAdjust_EventsBeforeFacebookIsReadyAreQueued()
         {
             Analytics analytics = Build<Analytics>();
             Log("level_start", 5);

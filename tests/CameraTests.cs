@@ -16,7 +16,7 @@ namespace Tests
         private float Fov => scene.Camera.fieldOfView;
 
         [Fact]
-        public void C1_ChangeCameraBlendsFovAndPositionToTheSetting()
+        public void ChangeCameraBlendsFovAndPositionToTheSetting()
         {
             var target = new GameObject("Player");
             target.transform.position = new Vector3(0, 1, 5);
@@ -36,7 +36,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C1_IntroToPlayKeepsTheIntroView_OtherwiseIntroTakesPlay()
+        public void IntroToPlayKeepsTheIntroView_OtherwiseIntroTakesPlay()
         {
             scene.CameraRig.SetTarget(new GameObject("Player"));
             scene.CameraRig.ChangeCamera(CameraState.Intro);
@@ -57,7 +57,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C1_AnImmediateChangeStopsTheRunningBlend()
+        public void AnImmediateChangeStopsTheRunningBlend()
         {
             scene.CameraRig.SetTarget(new GameObject("Player"));
             scene.CameraRig.ChangeCamera(CameraState.Lobby);
@@ -74,7 +74,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C1_ShakeMovesTheCameraThenPutsItBack()
+        public void ShakeMovesTheCameraThenPutsItBack()
         {
             Vector3 start = new Vector3(4, 2, 3);
             scene.CameraRig.transform.localPosition = start;

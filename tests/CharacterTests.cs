@@ -19,7 +19,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C2_ThrowRagdollsOnce_ResetStateRestoresThePose()
+        public void ThrowRagdollsOnce_ResetStateRestoresThePose()
         {
             Ragdoll character = GameScene.Character<Ragdoll>();
             Transform spine = character.Child(1).transform;
@@ -47,7 +47,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C2_PullFreezePushAndThrowVelocity()
+        public void PullFreezePushAndThrowVelocity()
         {
             Ragdoll character = GameScene.Character<Ragdoll>();
             Vector3 dir = new Vector3(1, 0, 0);
@@ -78,7 +78,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C3_FacesShowOneFaceAtATime_FaceImagesSetTheHeadTexture()
+        public void FacesShowOneFaceAtATime_FaceImagesSetTheHeadTexture()
         {
             Character character = GameScene.Character<Character>();
             CharacterFace face = character.GetComponent<CharacterFace>();

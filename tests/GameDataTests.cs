@@ -17,7 +17,7 @@ namespace Tests
         }
 
         [Fact]
-        public void S0_GameStartLoadsTablesThenUserData_StopAndRestart()
+        public void GameStartLoadsTablesThenUserData_StopAndRestart()
         {
             UserDataManager user = Start();
             Assert.Equal(5, TableManager.Instance.characterList.Count);
@@ -32,7 +32,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C7_EveryTableLoadsAndAnswersLookups()
+        public void EveryTableLoadsAndAnswersLookups()
         {
             int finished = 0;
             TableManager tables = TableManager.Instance;
@@ -50,7 +50,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C7_StageRewardListKeepsToItsRangeAndCount()
+        public void StageRewardListKeepsToItsRangeAndCount()
         {
             TableManager tables = TableManager.Instance;
             tables.LoadGameTable(null);
@@ -61,7 +61,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C7_StuffStartActIs1100OrTheFirstAct()
+        public void StuffStartActIs1100OrTheFirstAct()
         {
             TableManager tables = TableManager.Instance;
             Assert.Equal(1100, tables.GetStuffStartActNo());
@@ -72,7 +72,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C8_ProgressIsSavedAndSurvivesARestart()
+        public void ProgressIsSavedAndSurvivesARestart()
         {
             UserDataManager user = Start();
             user.SaveStage(7);
@@ -103,7 +103,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C8_SettingsAreKeptUnderThePlayersId()
+        public void SettingsAreKeptUnderThePlayersId()
         {
             UserDataManager user = Start();
             user.SetSoundState(1);
@@ -119,7 +119,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C8_RopesAbove17AreCappedOnLoad()
+        public void RopesAbove17AreCappedOnLoad()
         {
             UserData saved = PlayerPrefsUtil.GetObject<UserData>("data") ?? new UserData();
             saved.SetBase();
@@ -134,7 +134,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C8_LoopWrapsAtCharacterCount_RewardIndexClampsAndStepStopsAtItsMax()
+        public void LoopWrapsAtCharacterCount_RewardIndexClampsAndStepStopsAtItsMax()
         {
             UserDataManager user = Start();
             for (int i = 0; i < 4; i++)
@@ -155,7 +155,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C8_GoldGoesToTheServerAndCanGoNegative()
+        public void GoldGoesToTheServerAndCanGoNegative()
         {
             UserDataManager user = Start();
             user.AddGold(300);
@@ -166,7 +166,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C8_NotifyChecksFollowTablesAndProgress()
+        public void NotifyChecksFollowTablesAndProgress()
         {
             UserDataManager user = Start();
             Assert.True(user.IsCharacterRopeNotify());
@@ -186,7 +186,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C8_ResetsStartOver()
+        public void ResetsStartOver()
         {
             UserDataManager user = Start();
             user.SaveStage(12);

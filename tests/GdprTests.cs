@@ -21,7 +21,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G1_GameStartShowsPrompt_AwesomeStoresConsentAndShowsBanner()
+        public void GameStartShowsPrompt_AwesomeStoresConsentAndShowsBanner()
         {
             var heard = new List<string>();
             BribeNor.OnAdConsentUpdated += () => heard.Add("ads");
@@ -49,7 +49,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G1_StoredChoiceSurvivesRestart_FinishedDialogOnlyShowsBanner()
+        public void StoredChoiceSurvivesRestart_FinishedDialogOnlyShowsBanner()
         {
             Launch(UserStatus.NotCollected).Dialog.Awesome();
             Restart();
@@ -64,14 +64,14 @@ namespace Tests
         }
 
         [Fact]
-        public void G1_LandscapeScreenShowsPromptOne()
+        public void LandscapeScreenShowsPromptOne()
         {
             Screen.SetResolution(1920, 1080, true);
             Assert.Equal(1, Launch(UserStatus.NotCollected).PromptShown());
         }
 
         [Fact]
-        public void G1_DoesNotApplyCountsAsDoneAndGranted()
+        public void DoesNotApplyCountsAsDoneAndGranted()
         {
             GdprScene scene = Launch(UserStatus.DoesNotApply);
             Assert.False(BribeNor.CanShowGdpr);
@@ -81,7 +81,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G1_BannerHeightZeroKeepsFixItBannerHidden()
+        public void BannerHeightZeroKeepsFixItBannerHidden()
         {
             GdprScene scene = Launch(UserStatus.NotCollected);
             GDPRSettings.Get().fixItBannerHeight = 0;
@@ -91,7 +91,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G2_SettingsAssetStylesTitleBannerAndScreens()
+        public void SettingsAssetStylesTitleBannerAndScreens()
         {
             Screen.SetResolution(1920, 1080, true);
             GdprScene scene = Launch(UserStatus.NotCollected);
@@ -115,7 +115,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G2_WithoutSettingsAssetTitleIsProductName()
+        public void WithoutSettingsAssetTitleIsProductName()
         {
             string root = Path.Combine(Path.GetTempPath(), "no-settings-" + System.Guid.NewGuid().ToString("N"));
             string project = Resources.ProjectRoot;
@@ -140,7 +140,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G3_ScreenTwoSwapsLayoutWithScreenShape()
+        public void ScreenTwoSwapsLayoutWithScreenShape()
         {
             Screen.SetResolution(1920, 1080, true);
             GdprScene scene = Launch(UserStatus.NotCollected);
@@ -155,7 +155,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G4_ToggleClickFlipsStateAndViews()
+        public void ToggleClickFlipsStateAndViews()
         {
             GdprScene scene = Launch(UserStatus.NotCollected);
             LionStudios.GDPR.Toggle toggle = scene.AdToggle;
@@ -170,7 +170,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G5_AddPrivacyLinkAddsToTheAssetsList()
+        public void AddPrivacyLinkAddsToTheAssetsList()
         {
             int count = GDPRSettings.Get().privacyLinks.Count;
             GDPRSettings.AddPrivacyLink("https://example.org/terms");
@@ -180,7 +180,7 @@ namespace Tests
         }
 
         [Fact]
-        public void G6_LocalizeShowsTheDialogInTheDeviceLanguage()
+        public void LocalizeShowsTheDialogInTheDeviceLanguage()
         {
             CultureInfo.CurrentUICulture = new CultureInfo("ko-KR");
             GdprScene scene = Launch(UserStatus.NotCollected);

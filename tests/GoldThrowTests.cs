@@ -18,7 +18,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C17_CoinWaitsThenFliesToItsTargetAndCallsFinish()
+        public void CoinWaitsThenFliesToItsTargetAndCallsFinish()
         {
             coin.transform.localPosition = new Vector3(3, 3, 0);
             stage.GoldThrow.StartAttach2(0.5f, new Vector3(10, 0, 0), coin, coin.gameObject, () => finished++);
@@ -34,7 +34,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C17_Attach3FliesBetweenTwoPointsAndSnapsToTheSecond()
+        public void Attach3FliesBetweenTwoPointsAndSnapsToTheSecond()
         {
             stage.GoldThrow.StartAttach3(new Vector3(0, 5, 0), new Vector3(4, 5, 0), coin, coin.gameObject, () => finished++);
             Engine.Run(0.55f);
@@ -46,7 +46,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C17_ANewThrowDropsTheCallbackOfTheOneUnderWay()
+        public void ANewThrowDropsTheCallbackOfTheOneUnderWay()
         {
             stage.GoldThrow.StartAttach2(0f, new Vector3(10, 0, 0), coin, coin.gameObject, () => finished += 10);
             Engine.Run(0.2f);

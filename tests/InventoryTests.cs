@@ -26,7 +26,7 @@ namespace Tests
             .First(c => (c as UI_ItemInventoryCharacter)?.GetCharacterNo == no || (c as UI_ItemInventoryRope)?.GetRopeNo == no);
 
         [Fact]
-        public void C11_ListsTabsSelectionAndGoldPurchase()
+        public void ListsTabsSelectionAndGoldPurchase()
         {
             ui.Popups.OpenPopup_Inventory();
             Assert.Equal(5, ui.Inventory.transform.Find("characterListPart").childCount);
@@ -52,7 +52,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C11_AdsPurchaseNeedsAVideo()
+        public void AdsPurchaseNeedsAVideo()
         {
             ui.Popups.OpenPopup_Inventory();
             Cell<UI_ItemInventoryRope>(610021).OnSelect();
@@ -68,7 +68,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C12_CellsShowLockedUnlockedAndEquipped_TapsEquipOrBuy()
+        public void CellsShowLockedUnlockedAndEquipped_TapsEquipOrBuy()
         {
             ui.Popups.OpenPopup_Inventory();
             var cell = Cell<UI_ItemInventoryCharacter>(2);
@@ -97,7 +97,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C12_RopeRewardUnlockEquipsWithoutPaying()
+        public void RopeRewardUnlockEquipsWithoutPaying()
         {
             user.AddUnlockWeb(610011);
             ui.Popups.OpenPopup_Inventory();

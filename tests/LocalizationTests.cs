@@ -24,7 +24,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L1_StringsParsesTheDeviceLanguage_LocalizeTextShowsItOnStart()
+        public void StringsParsesTheDeviceLanguage_LocalizeTextShowsItOnStart()
         {
             Load("ko-KR");
             GameObject label = Scene.Root("Label");
@@ -40,7 +40,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L1_OverrideAndFallbacks()
+        public void OverrideAndFallbacks()
         {
             Load("ko-KR", languageOverride: SystemLanguage.German);
             Assert.Equal("Super!", Strings.Get("gdpr_accept"));
@@ -58,7 +58,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L1_ChineseVariantsAreUnifiedOnlyWhenAsked()
+        public void ChineseVariantsAreUnifiedOnlyWhenAsked()
         {
             Load("zh-TW");
             Assert.Equal("好的！", Strings.Get("gdpr_accept"));
@@ -69,7 +69,7 @@ namespace Tests
         }
 
         [Fact]
-        public void L1_QuotedFieldsKeepTheirCommas()
+        public void QuotedFieldsKeepTheirCommas()
         {
             Load("en-US");
             Assert.Equal("We use your data to show ads and to improve the game, as the privacy policy says.", Strings.Get("gdpr_body"));

@@ -22,7 +22,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C9_LoadingUntilDataIsLoaded_ThenStageListForANewPlayer()
+        public void LoadingUntilDataIsLoaded_ThenStageListForANewPlayer()
         {
             UiScene ui = UiScene.Build();
             Engine.Frame();
@@ -39,7 +39,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C9_APlayerWhoClearedAStageGetsTheMainUi()
+        public void APlayerWhoClearedAStageGetsTheMainUi()
         {
             UiScene ui = Start(12);
             Assert.False(ui.InitLoading.activeSelf);
@@ -50,7 +50,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C9_StackRefusalsBackButtonTransitionAndCloseAll()
+        public void StackRefusalsBackButtonTransitionAndCloseAll()
         {
             UiScene ui = Start(12);
             ui.Popups.OpenPopup_Inventory();
@@ -73,7 +73,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C9_TransitionShowsLoadingUntilReadyAnswersAndItsWaitsPass()
+        public void TransitionShowsLoadingUntilReadyAnswersAndItsWaitsPass()
         {
             UiScene ui = Start();
             Action carryOn = null;
@@ -93,7 +93,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C10_GetCharacterAndGetRopeShowTheRewardUntilNext()
+        public void GetCharacterAndGetRopeShowTheRewardUntilNext()
         {
             UiScene ui = Start();
             bool next = false;
@@ -116,7 +116,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C10_NewCharacterPausesAndSellsForGoldOrAWatchedAd()
+        public void NewCharacterPausesAndSellsForGoldOrAWatchedAd()
         {
             UiScene ui = Start();
             ui.Popups.OpenPopup_NewCharacter(2, null);
@@ -144,7 +144,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C10_NewRopeByAdsOrItsConfirm()
+        public void NewRopeByAdsOrItsConfirm()
         {
             UiScene ui = Start();
             ui.Popups.OpenPopup_NewRope(610012, null);
@@ -168,7 +168,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C10_RatingShowsTheStarsAndRewardsOnce()
+        public void RatingShowsTheStarsAndRewardsOnce()
         {
             UiScene ui = Start();
             ui.Popups.OpenPopup_Rating();

@@ -25,7 +25,7 @@ namespace Tests
         private void BuyRemoveAds(InAppManager store) => store.BuyRemoveAds((code, text) => result = (code, text));
 
         [Fact]
-        public void C6_PaidRemoveAdsIsVerifiedAndTrackedWithRevenue()
+        public void PaidRemoveAdsIsVerifiedAndTrackedWithRevenue()
         {
             InAppManager store = Store();
             UnityPurchasing.ApproveNextPayment();
@@ -92,7 +92,7 @@ namespace Tests
     public class LogViewTests : SdkTest
     {
         [Fact]
-        public void C5_LogViewDrawsCountAndLastEvents_ClearEmptiesIt()
+        public void LogViewDrawsCountAndLastEvents_ClearEmptiesIt()
         {
             Type logView = typeof(UnityInApp.InAppManager).Assembly.GetType("Facebook.Unity.Example.LogView");
             new GameObject("LogView").AddComponent(logView);

@@ -43,7 +43,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C13_PickerShowsTheTenAfterTheLastClearAndPicksOne()
+        public void PickerShowsTheTenAfterTheLastClearAndPicksOne()
         {
             user.SaveStage(13);
             Assert.Equal(Enumerable.Range(11, 10), Picker(0));
@@ -56,7 +56,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C13_TypeOneShowsGroupsOfFive()
+        public void TypeOneShowsGroupsOfFive()
         {
             user.SaveStage(8);
             Assert.Equal(Enumerable.Range(6, 5), Picker(1));
@@ -65,7 +65,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C14_StepsOfTheActShowRewardStagesAndProgress()
+        public void StepsOfTheActShowRewardStagesAndProgress()
         {
             user.SaveStage(4);
             stage.Progress.RefreshInfo();
@@ -84,7 +84,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C14_TheLastStepIsTheBossUnlessItIsARewardStage()
+        public void TheLastStepIsTheBossUnlessItIsARewardStage()
         {
             user.SaveStage(13);
             user.SetStageRewardIndex(2, 0);
@@ -98,7 +98,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C15_PlayScreenClearsEnemiesAndItemsOnMessages()
+        public void PlayScreenClearsEnemiesAndItemsOnMessages()
         {
             stage.Play.SetStageEnemys(2, 1);
             stage.GetItemList.SetItemList(new List<UIStageGetItemInfo> { new UIStageGetItemInfo { itemIndex = 101 }, new UIStageGetItemInfo { itemIndex = 102 } });
@@ -118,7 +118,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C16_StuffRowShowsItsStateAndPaysItsReward()
+        public void StuffRowShowsItsStateAndPaysItsReward()
         {
             UI_ItemStuffInfo cell = stage.Stuff.GetComponentInChildren<UI_ItemStuffInfo>();
             user.SaveStage(4);
@@ -144,7 +144,7 @@ namespace Tests
         }
 
         [Fact]
-        public void C16_AdRewardPaysOnlyAfterAWatchedAd()
+        public void AdRewardPaysOnlyAfterAWatchedAd()
         {
             int gold = user.Gold;
             stage.Stuff.SetInfo(2);
