@@ -192,9 +192,9 @@ public class UI_ItemStageStuff : MonoBehaviour
 	/// </summary>
 	public bool GetAllStuff()
 	{
-		var items = TableManager.Instance.stuffInvenList.Values;
+		var stuffRows = TableManager.Instance.stuffInvenList.Values;
 		bool result = true;
-		foreach (var e in items)
+		foreach (var e in stuffRows)
 		{
 			if (e.no == invenNo)
 			{
