@@ -3,10 +3,11 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// The stage screens' tables: the steps of each act (from the act table), the heroes' pocket
-/// slots and the chain gold bonuses (from sheets of their own).
+/// The game's tables as the stage screens read them: the steps of each act (from the act table
+/// that TableManager holds), the heroes' pocket slots and the chain gold bonuses (from sheets of
+/// their own).
 /// </summary>
-public static partial class Table
+public static class Table
 {
     public class StageInfoData
     {
