@@ -189,8 +189,8 @@ public class UIPopup_Inventory : UIPopup
 		{
 			// Gold is compared against info.price in long arithmetic; for example 300 gold and a
 			// price of 500 gives -200, and the purchase is refused.
-			long goldLeft = GSingleton<PlayerData>.Instance.GetSaveInfo().moneyInventory.gold - info.price;
-			if (goldLeft < 0L)
+			long num = GSingleton<PlayerData>.Instance.GetSaveInfo().moneyInventory.gold - (long)info.price;
+			if (num < 0L)
 			{
 				UIMessageBox.ShowChange("Not enough gold");
 				return;
@@ -242,8 +242,8 @@ public class UIPopup_Inventory : UIPopup
 		Table_RopeInfo info = this.currentSelectRopeUI.info;
 		if (info.IsBuyGold)
 		{
-			long goldLeft = GSingleton<PlayerData>.Instance.GetSaveInfo().moneyInventory.gold - info.price;
-			if (goldLeft < 0L)
+			long num = GSingleton<PlayerData>.Instance.GetSaveInfo().moneyInventory.gold - (long)info.price;
+			if (num < 0L)
 			{
 				UIMessageBox.ShowChange("Not enough gold");
 				return;

@@ -114,7 +114,7 @@ public class UIPopup_NewRope : UIPopup
 	/// </summary>
 	public void OnGetRopeAds()
 	{
-		Action reward = delegate
+		Action code = delegate
 		{
 			UserDataManager.Instance.AddGold(200);
 		};
@@ -123,7 +123,7 @@ public class UIPopup_NewRope : UIPopup
 			ADManager.Instance.ShowRewardedVideo();
 			return;
 		}
-		ADManager.Instance.ConfirmShowRewardedVideo(reward);
+		ADManager.Instance.ConfirmShowRewardedVideo(code);
 	}
 
 	[SerializeField]

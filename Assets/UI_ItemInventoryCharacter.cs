@@ -270,10 +270,10 @@ public class UI_ItemInventoryCharacter : MonoBehaviour
                 Holder.soundM.PlayOneShot(Define.SOUNDCLIP_SPECIAL.IN_STAGESELECT_LOCK_SELECT);
             if (this.tableInfo.price > 0f)
             {
-                int totalGold = UserDataManager.Instance.Gold;
+                int totalDiamond = UserDataManager.Instance.Gold;
                 // With too little gold nothing happens past the lock sound, and the UI is not
                 // refreshed.
-                if (totalGold >= this.tableInfo.price)
+                if (totalDiamond >= this.tableInfo.price)
                 {
                     // Ownership is recorded before the gold is taken off.
                     UserDataManager.Instance.AddCharacter(this.characterNo);

@@ -270,10 +270,10 @@ public class UI_ItemInventoryRope : MonoBehaviour
 
             if (this.tableInfo.price > 0f)
             {
-                int totalGold = UserDataManager.Instance.Gold;
+                int totalDiamond = UserDataManager.Instance.Gold;
                 // With too little gold the method ends silently after the sound, and the UI is not
                 // refreshed.
-                if (totalGold >= this.tableInfo.price)
+                if (totalDiamond >= this.tableInfo.price)
                 {
                     UserDataManager.Instance.AddWeb(this.ropeNo);
                     UserDataManager.Instance.UseGold(this.tableInfo.price);
